@@ -1,0 +1,7 @@
+using System;
+
+namespace Dominio.Properties
+{
+    [AttributeUsage(AttributeTargets.Parameter)]
+    public sealed class InvokerParameterNameAttribute : Attribute { }
+}

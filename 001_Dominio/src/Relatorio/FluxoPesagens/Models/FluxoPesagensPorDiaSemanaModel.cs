@@ -1,0 +1,12 @@
+using Dominio.Relatorio.FluxoPesagens.Base;
+using System;
+using Cyriren.Legacy.DayOfWeekExtensions;
+
+namespace Dominio.Relatorio.FluxoPesagens.Models
+{
+    public class FluxoPesagensPorDiaSemanaModel : FluxoPesagemBaseModel
+    {
+        public DayOfWeek DiaSemanario { get; set; }
+        public override string Titulo => DiaSemanario.DayName();
+    }
+}
