@@ -18,7 +18,7 @@ namespace Cyriren.VipPrinter.Services
         public void Print(PrintCollection printCollection)
         {
             var options = printCollection.Options;
-            var printer = new Vip.Printer.Printer(options.PortName, _printerType, Encoding.Unicode);
+            var printer = new Vip.Printer.Printer(options.PortName, _printerType);
 
             foreach (var printItem in printCollection)
             {
@@ -101,7 +101,7 @@ namespace Cyriren.VipPrinter.Services
                     break;
             }
 
-            printer.AlignRight();
+            printer.AlignLeft();
         }
 
         private static void TryPrintImage(Vip.Printer.Printer printer, PrintOptions options, PrintItem printItem)

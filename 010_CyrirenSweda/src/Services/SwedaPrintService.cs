@@ -18,10 +18,10 @@ namespace Cyriren.Sweda.Services
                 {
                     switch (printItem.FontType)
                     {
-                        case FontType.Normal:
+                        case FontType.Text:
                             PrintText(printItem);
                             break;
-                        case FontType.Barcode:
+                        case FontType.BarCode:
                             PrintBarCode(printItem);
                             break;
                         case FontType.Image:
@@ -32,7 +32,7 @@ namespace Cyriren.Sweda.Services
             }
         }
 
-        public void Cut(string portName, CutType cutType = CutType.PartialCuttingGuillotine)
+        public void Cut(string portName, CutType cutType = CutType.PartialPaperCut)
         {
             lock (Lock)
             {
@@ -45,13 +45,13 @@ namespace Cyriren.Sweda.Services
             var content = printItem.Content;
             switch (printItem.FontSize)
             {
-                case FontSize.Normal:
+                case FontSize.Micro:
                     content = "<c>" + content + "</c>";
                     break;
-                case FontSize.Big:
+                case FontSize.Normal:
                     content = "<n>" + content + "</n>";
                     break;
-                case FontSize.ExtraBig:
+                case FontSize.Large:
                     content = "<xl>" + content + "</xl>";
                     break;
             }

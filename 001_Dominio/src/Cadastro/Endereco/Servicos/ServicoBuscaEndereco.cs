@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net.Http;
 using Dominio.Cadastro.Endereco.Models;
 using Newtonsoft.Json.Linq;
@@ -12,7 +13,7 @@ namespace Dominio.Cadastro.Endereco.Servicos
 
         public static EnderecoModel ConsultarEndereco(string cep)
         {
-            var endDados = DownloadString("http://viacep.com.br/ws/" + cep.PadLeft(8, '0') + "/json");
+            var endDados = DownloadString((ConfigurationManager.AppSettings["CepServicoUrl"] ?? "http://viacep.com.br/ws/") + cep.PadLeft(8, '0') + "/json");
             if (string.IsNullOrEmpty(endDados))
             {
                 return null;

@@ -10,7 +10,7 @@ using Dominio.Cadastro.Preco.Entidades;
 using Dominio.Cadastro.Preco.Enum;
 using Dominio.Cadastro.Preco.Repositorios;
 using Cyriren.Helpers;
-using Cyriren.Wpf.Annotations;
+using Dominio.Properties;
 
 namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
 {

@@ -11,7 +11,7 @@ using System.Windows.Controls;
 using Dominio.Relatorio.Faturamento.Repositorios;
 using Cyriren.Application.Relatorio.Dashboard.Tiles.Models;
 using Cyriren.Helpers;
-using Cyriren.Wpf.Annotations;
+using Dominio.Properties;
 
 namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
 {

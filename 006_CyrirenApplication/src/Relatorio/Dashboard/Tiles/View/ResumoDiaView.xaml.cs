@@ -21,7 +21,7 @@ using GalaSoft.MvvmLight.CommandWpf;
 using Cyriren.Helpers;
 using Cyriren.Legacy.PlainTextTable.Print.Print;
 using Cyriren.Legacy.Stubble.Helpers;
-using Cyriren.Wpf.Annotations;
+using Dominio.Properties;
 
 namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
 {

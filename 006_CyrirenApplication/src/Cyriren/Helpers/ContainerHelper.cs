@@ -1,0 +1,16 @@
+/*
+ * Resolves a service from a scope opened by AppContainerFactory.New(), as container.Resolve<T>() or
+ * ContainerHelper.Resolve<T>(container).
+ */
+namespace Cyriren.Helpers
+{
+    using SimpleInjector;
+
+    public static class ContainerHelper
+    {
+        public static T Resolve<T>(this Scope container) where T : class
+        {
+            return container.GetInstance<T>();
+        }
+    }
+}

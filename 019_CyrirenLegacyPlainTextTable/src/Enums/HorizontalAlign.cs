@@ -1,0 +1,9 @@
+namespace Cyriren.Legacy.PlainTextTable.Enums
+{
+    public enum HorizontalAlign
+    {
+        Left,
+        Center,
+        Right
+    }
+}

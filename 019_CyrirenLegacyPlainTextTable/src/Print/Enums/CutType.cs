@@ -1,0 +1,8 @@
+namespace Cyriren.Legacy.PlainTextTable.Print.Enums
+{
+    public enum CutType
+    {
+        FullPaperCut,
+        PartialPaperCut
+    }
+}

@@ -1,0 +1,9 @@
+namespace Cyriren.Legacy.PlainTextTable.Print.Enums
+{
+    public enum FontType
+    {
+        Text,
+        BarCode,
+        Image
+    }
+}
