@@ -4,7 +4,7 @@ using Cyriren.Wpf.Entity;
 
 namespace Dominio.PermissaoAcesso.Entidades
 {
-    public class PermissaoAcessoEntity : BaseEntity
+    public class PermissaoAcessoEntity : BaseEntity, IPermissaoAcesso
     {
         private string _confirmacaoSenhaAdmin;
         private string _confirmacaoSenhaGerente;

@@ -3,7 +3,7 @@ using Cyriren.Wpf.Entity;
 
 namespace Dominio.PermissaoAcesso.Models
 {
-    public class PermissaoAcessoModel : BaseEntity
+    public class PermissaoAcessoModel : BaseEntity, Entidades.IPermissaoAcesso
     {
         private string _confirmacaoSenhaAdmin;
         private string _confirmacaoSenhaGerente;

@@ -3,7 +3,7 @@ using FluentValidation;
 
 namespace Dominio.PermissaoAcesso.Validators
 {
-    public class PermissaoAcessoEntityValidator : AbstractValidator<PermissaoAcessoEntity>
+    public class PermissaoAcessoEntityValidator : AbstractValidator<IPermissaoAcesso>
     {
         public PermissaoAcessoEntityValidator()
         {

@@ -11,7 +11,6 @@ namespace Cyriren.DependencyInjection
     using System;
     using System.Configuration;
     using System.Linq;
-    using System.Reflection;
     using Dominio.Cadastro.Balanca.Afericao.Mock;
     using Dominio.Cadastro.Balanca.Afericao.Servicos;
     using Dominio.Cadastro.Impressora.Configuracao.Factory;
@@ -61,11 +60,29 @@ namespace Cyriren.DependencyInjection
             foreach (var tipo in assemblies.SelectMany(s => s.GetExportedTypes())
                          .Where(w => w.IsClass && !w.IsAbstract && !w.IsGenericTypeDefinition && !ignorados.Contains(w)))
             {
-                foreach (var servico in tipo.GetInterfaces().Where(w => w.Assembly == dominio && Registravel(w)))
+                foreach (var servico in tipo.GetInterfaces().Where(w => w.Assembly == dominio && !w.IsGenericType && Registravel(w)))
                     container.Register(servico, tipo, Lifestyle.Transient);
             }
 
-            container.Register(typeof(IValidator<>), assemblies, Lifestyle.Transient);
+            // IValidator<T> is resolved by the validator written for T, or for a type T derives from or implements
+            // (IValidator<in T>: PermissaoAcessoEntityValidator validates IPermissaoAcesso, both entity and model).
+            var validadores = assemblies.SelectMany(s => s.GetExportedTypes())
+                .Where(w => w.IsClass && !w.IsAbstract && !w.IsGenericTypeDefinition && typeof(IValidator).IsAssignableFrom(w))
+                .ToList();
+
+            container.ResolveUnregisteredType += (sender, e) =>
+            {
+                var servico = e.UnregisteredServiceType;
+                if (!servico.IsGenericType || servico.GetGenericTypeDefinition() != typeof(IValidator<>))
+                    return;
+
+                var validador = validadores.Where(servico.IsAssignableFrom)
+                    .OrderByDescending(o => o.GetInterfaces().Contains(servico))
+                    .FirstOrDefault();
+
+                if (validador != null)
+                    e.Register(Lifestyle.Transient.CreateRegistration(validador, container));
+            };
 
             return container;
         }

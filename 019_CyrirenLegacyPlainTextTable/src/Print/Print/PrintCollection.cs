@@ -129,8 +129,9 @@ namespace Cyriren.Legacy.PlainTextTable.Print.Print
                     var first = _line[0];
                     if (first.Alignment != HorizontalAlign.Left)
                     {
-                        var used = _line.Sum(i => (double)i.Content.Length / Options.Characters(i.FontSize));
-                        var spaces = (int)((1 - used) * Options.Characters(first.FontSize)) / (first.Alignment == HorizontalAlign.Center ? 2 : 1);
+                        var characters = Options.Characters(first.FontSize);
+                        var used = _line.Sum(i => (double)i.Content.Length * characters / Options.Characters(i.FontSize));
+                        var spaces = (int)(characters - used) / (first.Alignment == HorizontalAlign.Center ? 2 : 1);
                         if (spaces > 0)
                             first.Content = new string(' ', spaces) + first.Content;
                     }

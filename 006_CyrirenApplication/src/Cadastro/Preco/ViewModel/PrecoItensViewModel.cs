@@ -232,7 +232,7 @@ namespace Cyriren.Application.Cadastro.Preco.ViewModel
                 // it.
                 if (configuracaoImpressora.CortarPapelAoFinalDaImpressao)
                 {
-                    printer.Cut(configuracaoImpressora.PortName, Legacy.PlainTextTable.Print.Enums.CutType.Complete);
+                    printer.Cut(configuracaoImpressora.PortName, Legacy.PlainTextTable.Print.Enums.CutType.FullPaperCut);
                 }
             }
         }

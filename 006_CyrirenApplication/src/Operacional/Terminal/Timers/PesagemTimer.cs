@@ -136,9 +136,9 @@ namespace Cyriren.Application.Operacional.Terminal.Timers
             }
             else
             {
-                // A zero weight or a changed weight restarts the run at 1, counting the current
-                // reading.
-                _quantidadePesagensIguais = 1;
+                // A changed weight restarts the run at 1, counting the current reading; a zero
+                // weight restarts it at 0, so an empty scale never counts as stable.
+                _quantidadePesagensIguais = afericao.PesoAtual == decimal.Zero ? 0 : 1;
             }
 
             _estabilizado = _quantidadePesagensIguais >= _configuracao.QuantidadeAfericoesNecessarias;

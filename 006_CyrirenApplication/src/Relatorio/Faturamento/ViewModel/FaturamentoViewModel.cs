@@ -28,6 +28,7 @@ using Cyriren.Application.Relatorio.Faturamento.Builders;
 using Cyriren.DependencyInjection;
 using Cyriren.Helpers;
 using Cyriren.Legacy.PlainTextTable.Print;
+using Print = Cyriren.Legacy.PlainTextTable.Print.Print;
 using Cyriren.Legacy.Stubble.Helpers;
 using Cyriren.Wpf.Notification;
 using Cyriren.Wpf.ViewModel;
@@ -202,7 +203,7 @@ namespace Cyriren.Application.Relatorio.Faturamento.ViewModel
 
                 if (config.CortarPapelAoFinalDaImpressao)
                 {
-                    printService.Cut(config.PortName, CutType.Partial);
+                    printService.Cut(config.PortName, Legacy.PlainTextTable.Print.Enums.CutType.PartialPaperCut);
                 }
             }
         }

@@ -39,13 +39,17 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.Builders
                 new PieSeries
                 {
                     Title = TimeSpan.FromHours(pesagem.Horario).ToString(@"hh\:mm"),
-                    Values = new ChartValues<decimal> { pesagem.QuantidadeMediaComandasEmitidas },
+                    Values = new ChartValues<decimal> { pesagem.FaturamentoTotal },
                     DataLabels = true
                 });
 
+            var seriesCollection = new SeriesCollection();
+            foreach (var item in series)
+                seriesCollection.Add(item);
+
             var dataModel = new ChartDataModel()
             {
-                SeriesCollection = new SeriesCollection(series)
+                SeriesCollection = seriesCollection
             };
 
             return dataModel;

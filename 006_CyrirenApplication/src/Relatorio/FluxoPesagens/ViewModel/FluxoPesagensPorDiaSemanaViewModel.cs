@@ -168,7 +168,7 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.ViewModel
                 printService.Print(printCollection);
 
                 if (impressora.CortarPapelAoFinalDaImpressao)
-                    printService.Cut(impressora.PortName, CutType.Complete);
+                    printService.Cut(impressora.PortName, CutType.FullPaperCut);
             }
         }
         /// <summary>

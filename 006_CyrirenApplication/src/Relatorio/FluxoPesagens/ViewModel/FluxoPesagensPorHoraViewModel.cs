@@ -28,6 +28,7 @@ using Cyriren.Application.Relatorio.FluxoPesagens.Builders;
 using Cyriren.DependencyInjection;
 using Cyriren.Helpers;
 using Cyriren.Legacy.PlainTextTable.Print;
+using Print = Cyriren.Legacy.PlainTextTable.Print.Print;
 using Cyriren.Legacy.Stubble.Helpers;
 using Cyriren.Wpf.Notification;
 using Cyriren.Wpf.ViewModel;
@@ -184,7 +185,7 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.ViewModel
 
                 if (config.CortarPapelAoFinalDaImpressao)
                 {
-                    printService.Cut(config.PortName, CutType.Partial);
+                    printService.Cut(config.PortName, Legacy.PlainTextTable.Print.Enums.CutType.PartialPaperCut);
                 }
             }
         }

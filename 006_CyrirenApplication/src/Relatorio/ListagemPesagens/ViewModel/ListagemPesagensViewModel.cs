@@ -171,7 +171,7 @@ namespace Cyriren.Application.Relatorio.ListagemPesagens.ViewModel
                 // A full cut is sent on the same port after the Print call, but only when the
                 // printer settings ask for it.
                 if (impressora.CortarPapelAoFinalDaImpressao)
-                    printService.Cut(impressora.PortName, CutType.Complete);
+                    printService.Cut(impressora.PortName, CutType.FullPaperCut);
             }
         }
         private bool PodeImprimir() => Itens != null && Itens.Count > 0;

@@ -33,12 +33,12 @@ namespace Dominio.Cadastro.Comanda.Comanda.Servico
             {
                 comandaProcessada = StubbleHelper.Parse(complemento.Template, comanda);
                 printCollection = new PrintCollection(printOptions, comandaProcessada, barCodeType, comanda.Empresa.LogoComanda);
-                printService.Cut(printOptions.PortName, CutType.Partial);
+                printService.Cut(printOptions.PortName, CutType.PartialPaperCut);
                 printService.Print(printCollection);
             }
 
             if (configuracao.CortarPapelAoFinalDaImpressao)
-                printService.Cut(printOptions.PortName, CutType.Full);
+                printService.Cut(printOptions.PortName, CutType.FullPaperCut);
         }
     }
 }

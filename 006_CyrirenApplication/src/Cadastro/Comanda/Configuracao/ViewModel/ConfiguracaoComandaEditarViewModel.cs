@@ -196,7 +196,7 @@ namespace Cyriren.Application.Cadastro.Comanda.Configuracao.ViewModel
                 // described and priced from the default price's code, title and common value.
                 var itemPesagem = new PesagemEntity()
                 {
-                    Codigo = preco.Codigo(),
+                    Codigo = preco.Codigo(false),
                     Numero = 5,
                     Descricao = preco.Titulo,
                     ValorUnitario = preco.PrecoComum,

@@ -196,7 +196,7 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
                 // and priced from the default price.
                 var itemPesagem = new PesagemEntity()
                 {
-                    Codigo = preco.Codigo(),
+                    Codigo = preco.Codigo(false),
                     Numero = 1,
                     Descricao = preco.Titulo,
                     ValorUnitario = preco.PrecoComum,

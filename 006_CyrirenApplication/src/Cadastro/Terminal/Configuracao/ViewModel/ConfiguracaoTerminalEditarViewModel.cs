@@ -15,7 +15,6 @@ using Dominio.Cadastro.Terminal.Configuracao.Repositorios;
 using Dominio.Cadastro.Terminal.Configuracao.Servicos;
 using Dominio.Cadastro.Terminal.Configuracao.Validators;
 using Dominio.Cadastro.Terminal.Terminal.Helpers;
-using Dominio.FormasPagamento.Forma.Repositorios;
 using GalaSoft.MvvmLight.CommandWpf;
 using Cyriren.Legacy.UnitOfWork;
 using Microsoft.Win32;

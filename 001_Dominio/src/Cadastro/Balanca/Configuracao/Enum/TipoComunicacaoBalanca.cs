@@ -1,0 +1,7 @@
+namespace Dominio.Cadastro.Balanca.Configuracao.Enum
+{
+    public enum TipoComunicacaoBalanca
+    {
+        Serial
+    }
+}

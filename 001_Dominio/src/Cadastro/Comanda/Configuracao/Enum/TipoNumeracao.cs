@@ -1,0 +1,8 @@
+namespace Dominio.Cadastro.Comanda.Configuracao.Enum
+{
+    public enum TipoNumeracao
+    {
+        Sequencial,
+        ZeraTodoDia
+    }
+}

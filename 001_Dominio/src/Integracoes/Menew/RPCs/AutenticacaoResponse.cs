@@ -1,0 +1,7 @@
+namespace Dominio.Integracoes.Menew.RPCs
+{
+    public class AutenticacaoResponse
+    {
+        public string Token { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Dominio.PermissaoAcesso.Entidades;
+
+namespace Dominio.PermissaoAcesso.Servicos
+{
+    public interface IServicoPermissaoAcesso
+    {
+        void Salvar(PermissaoAcessoEntity entity);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Cyriren.Legacy.UnitOfWork
+{
+    public interface IUnitOfWork
+    {
+        void Commit();
+    }
+}
