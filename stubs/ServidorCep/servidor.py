@@ -27,4 +27,6 @@ class Cep(BaseHTTPRequestHandler):
 
 
 if __name__ == '__main__':
-    HTTPServer(('127.0.0.1', int(sys.argv[1])), Cep).serve_forever()
+    servidor = HTTPServer(('127.0.0.1', int(sys.argv[1])), Cep)
+    print('pronto', flush=True)
+    servidor.serve_forever()

@@ -23,4 +23,6 @@ class Licenca(BaseHTTPRequestHandler):
 
 
 if __name__ == '__main__':
-    HTTPServer(('127.0.0.1', int(sys.argv[1])), Licenca).serve_forever()
+    servidor = HTTPServer(('127.0.0.1', int(sys.argv[1])), Licenca)
+    print('pronto', flush=True)
+    servidor.serve_forever()

@@ -1,0 +1,9 @@
+namespace Dominio.Cadastro.Preco.Enum
+{
+    public enum TipoPreco
+    {
+        Comum,
+        Especial,
+        Especial2
+    }
+}
