@@ -1,6 +1,6 @@
 /*
  * Stand-in for LiveCharts.Wpf 0.9: the chart controls. Each draws its Series itself (no animation, tooltip or
- * zoom): a legend line with the series titles on top, then a CartesianChart draws steps and bars over the points
+ * zoom): the series titles in lines on top, then a CartesianChart draws steps and bars over the points
  * named by its X axis labels with a value scale on the left, and a PieChart draws one slice per series sized by
  * the sum of its values. A new SeriesCollection, or a series added to or removed from it, redraws the chart.
  */
@@ -20,8 +20,6 @@ namespace LiveCharts.Wpf
         public static readonly DependencyProperty SeriesProperty = DependencyProperty.Register(
             nameof(Series), typeof(SeriesCollection), typeof(Chart), new PropertyMetadata(null, SeriesAlterada));
 
-        protected const double AlturaLegenda = 22;
-
         private static readonly Brush[] Cores =
         {
             Congelar(Color.FromRgb(0x21, 0x96, 0xF3)), Congelar(Color.FromRgb(0xF4, 0x43, 0x36)),
@@ -29,6 +27,11 @@ namespace LiveCharts.Wpf
             Congelar(Color.FromRgb(0x9C, 0x27, 0xB0)), Congelar(Color.FromRgb(0x60, 0x7D, 0x8B)),
             Congelar(Color.FromRgb(0xFF, 0x57, 0x22)), Congelar(Color.FromRgb(0x00, 0x96, 0x88))
         };
+
+        protected Chart()
+        {
+            ClipToBounds = true;
+        }
 
         public SeriesCollection Series
         {
@@ -52,16 +55,23 @@ namespace LiveCharts.Wpf
                 new Typeface("Segoe UI"), tamanho, Brushes.Black, VisualTreeHelper.GetDpi(this).PixelsPerDip);
         }
 
-        protected void DesenharLegenda(DrawingContext dc, List<ISeriesView> series)
+        /// <summary>Draws the series titles in lines across the top and gives the height they take.</summary>
+        protected double DesenharLegenda(DrawingContext dc, List<ISeriesView> series)
         {
-            var x = 0d;
+            double x = 0, y = 0;
             for (var i = 0; i < series.Count; i++)
             {
-                dc.DrawRectangle(Cor(i), null, new Rect(x, 6, 10, 10));
                 var texto = Texto(series[i].Title);
-                dc.DrawText(texto, new Point(x + 14, 3));
+                if (x > 0 && x + 14 + texto.Width > ActualWidth)
+                {
+                    x = 0;
+                    y += 18;
+                }
+                dc.DrawRectangle(Cor(i), null, new Rect(x, y + 4, 10, 10));
+                dc.DrawText(texto, new Point(x + 14, y + 1));
                 x += 14 + texto.Width + 12;
             }
+            return series.Count > 0 ? y + 22 : 0;
         }
 
         private static Brush Congelar(Color cor)
@@ -110,12 +120,11 @@ namespace LiveCharts.Wpf
         protected override void OnRender(DrawingContext dc)
         {
             var series = SeriesVisiveis;
-            var area = new Rect(MargemEsquerda, AlturaLegenda + 8, ActualWidth - MargemEsquerda - 8,
-                ActualHeight - AlturaLegenda - 8 - MargemInferior);
+            var legenda = DesenharLegenda(dc, series);
+            var area = new Rect(MargemEsquerda, legenda + 8, ActualWidth - MargemEsquerda - 8,
+                ActualHeight - legenda - 8 - MargemInferior);
             if (area.Width <= 0 || area.Height <= 0)
                 return;
-
-            DesenharLegenda(dc, series);
 
             var valores = series.Select(Valores).ToList();
             var todos = valores.SelectMany(v => v).ToList();
@@ -207,15 +216,15 @@ namespace LiveCharts.Wpf
         protected override void OnRender(DrawingContext dc)
         {
             var series = SeriesVisiveis;
-            DesenharLegenda(dc, series);
+            var legenda = DesenharLegenda(dc, series);
 
             var fatias = series.Select(s => Math.Max(0, Valores(s).Sum())).ToList();
             var total = fatias.Sum();
-            var raio = Math.Min(ActualWidth, ActualHeight - AlturaLegenda) / 2 - 8;
+            var raio = Math.Min(ActualWidth, ActualHeight - legenda) / 2 - 8;
             if (total <= 0 || raio <= 0)
                 return;
 
-            var centro = new Point(ActualWidth / 2, AlturaLegenda + (ActualHeight - AlturaLegenda) / 2);
+            var centro = new Point(ActualWidth / 2, legenda + (ActualHeight - legenda) / 2);
             Point NoCirculo(double angulo, double r) => new Point(centro.X + r * Math.Sin(angulo), centro.Y - r * Math.Cos(angulo));
 
             var inicio = 0d;

@@ -1,6 +1,7 @@
 using System;
 using Dominio.Cadastro.Comanda.Configuracao.Servicos;
 using Dominio.Cadastro.Comanda.Configuracao.Validators;
+using Dominio.Cadastro.Comanda.ProdutoAdicional.Validators;
 using Dominio.EntityFramework.Cadastro.Comanda.Configuracao.Repositorios;
 using Dominio.EntityFramework.Operacional.Pesagem.Repositorios;
 using Dominio.Operacional.Pesagem.Entidades;
@@ -46,7 +47,7 @@ namespace Cyriren.Tests.Persistencia
             var data = new DateTime(2003, 5, 6, 13, 14, 15);
             using (var contexto = BancoDeDadosTeste.NovoContexto())
             {
-                new ServicoConfiguracaoComanda(new ConfiguracaoComandaEntityValidator(), new RepositorioConfiguracaoComandaEntityFramework(contexto))
+                new ServicoConfiguracaoComanda(new ConfiguracaoComandaEntityValidator(new ProdutoAdicionalComandaEntityValidator()), new RepositorioConfiguracaoComandaEntityFramework(contexto))
                     .AtualizarNumeracaoComanda(42, data);
                 contexto.Commit();
             }

@@ -58,7 +58,7 @@ namespace Dominio.Parametro.Servicos
                             ? StringCipher.Decrypt(input: parametro.Valor,
                                                    key: Key)
                             : parametro.Valor;
-            if (!bool.TryParse(s: valor,
+            if (!bool.TryParse(value: valor,
                                result: out var boolean))
                 return valorPadrao;
 

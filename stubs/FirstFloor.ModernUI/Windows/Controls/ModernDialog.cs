@@ -66,8 +66,10 @@ namespace FirstFloor.ModernUI.Windows.Controls
 
             if (owner == null && Application.Current?.MainWindow != null && Application.Current.MainWindow.IsVisible)
                 owner = Application.Current.MainWindow;
-            if (owner != null && !Equals(owner, dialog))
+            if (owner != null)
                 dialog.Owner = owner;
+            else
+                dialog.WindowStartupLocation = WindowStartupLocation.CenterScreen;
 
             switch (button)
             {

@@ -57,7 +57,7 @@ namespace Dominio.Cadastro.Preco.Entidades {
             get => _modalidade;
             set {
                 _modalidade = value;
-                if (value == ModalidadePreco.Fixo) {
+                if (value == ModalidadePreco.PrecoFixo) {
                     Padrao = false;
                     UtilizarPoliticaAVontade = false;
                     ValorAVontadeDiaComum = 0;

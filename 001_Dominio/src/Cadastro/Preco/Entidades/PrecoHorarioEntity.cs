@@ -175,7 +175,7 @@ namespace Dominio.Cadastro.Preco.Entidades
             }
         }
 
-        public string Horario => $"{new TimeSpan(Inicio):hh\:mm} às {new TimeSpan(Fim):hh\:mm}";
+        public string Horario => $@"{new TimeSpan(Inicio):hh\:mm} às {new TimeSpan(Fim):hh\:mm}";
 
         public decimal this[TipoPreco tipoPreco] => tipoPreco switch
                                                     {

@@ -18,8 +18,8 @@ namespace Dominio.Relatorio.FluxoPesagens.Base
 
         public decimal FaturamentoMedio => QuantidadeDiasAvaliados != 0 ? FaturamentoTotal / QuantidadeDiasAvaliados : QuantidadeDiasAvaliados;
         
-        public decimal PesoMedioAferidoPorComanda => QuantidadeComandasEmitidas != 0 ? PesoMedioAferido / QuantidadeComandasEmitidas : QuantidadeComandasEmitidas;
+        public decimal PesoMedioAferidoPorComanda => QuantidadeComandasEmitidas != 0 ? PesoTotalAferido / QuantidadeComandasEmitidas : QuantidadeComandasEmitidas;
         
-        public decimal FaturamentoMedioPorComanda => QuantidadeComandasEmitidas != 0 ? FaturamentoMedio / QuantidadeComandasEmitidas : QuantidadeComandasEmitidas;
+        public decimal FaturamentoMedioPorComanda => QuantidadeComandasEmitidas != 0 ? FaturamentoTotal / QuantidadeComandasEmitidas : QuantidadeComandasEmitidas;
     }
 }

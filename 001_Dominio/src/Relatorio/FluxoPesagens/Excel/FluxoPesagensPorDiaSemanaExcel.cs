@@ -16,7 +16,7 @@ namespace Dominio.Relatorio.FluxoPesagens.Excel
             {
                 var workbook = new XSSFWorkbook();
 
-                ISheet sheet = workbook.CreateSheet("Fluxo de Pesagens por Dia da Semana");
+                ISheet sheet = workbook.CreateSheet("Pesagens por Dia da Semana");
 
                 var rowIndex = -1;
                 WriteHeader(sheet, ++rowIndex);

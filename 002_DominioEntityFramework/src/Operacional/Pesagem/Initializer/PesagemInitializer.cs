@@ -43,7 +43,7 @@ namespace Dominio.EntityFramework.Operacional.Pesagem.Initializer
 
                                 var entity = new PesagemEntity
                                 {
-                                    Modalidade = ModalidadePreco.PorPeso,
+                                    Modalidade = ModalidadePreco.PorQuilo,
                                     Data = data,
                                     Numero = pesagemAtual,
                                     Codigo = RandomGenerator.NextInt32(1, 5),

@@ -111,21 +111,21 @@ namespace Cyriren.Application.Cadastro.Preco.Models
 
         private void Update()
         {
-            // All-you-can-eat values need fixed-price mode and the policy turned on. For example,
-            // PrecoFixo with the policy on gives true, while any other mode gives false even with
-            // the policy on.
-            ValorAVontadeDiaComum = _preco.Modalidade == ModalidadePreco.PrecoFixo && _preco.UtilizarPoliticaAVontade;
-            ValorAVontadeDiaEspecial = _preco.Modalidade == ModalidadePreco.PrecoFixo && _preco.UtilizarPoliticaAVontade;
+            // All-you-can-eat values need the policy turned on in a weighed (not fixed-price) mode. For
+            // example, PorQuilo with the policy on gives true; PrecoFixo gives false (its table clears
+            // the policy).
+            ValorAVontadeDiaComum = _preco.Modalidade != ModalidadePreco.PrecoFixo && _preco.UtilizarPoliticaAVontade;
+            ValorAVontadeDiaEspecial = _preco.Modalidade != ModalidadePreco.PrecoFixo && _preco.UtilizarPoliticaAVontade;
 
             // Code fields depend only on UtilizarCodigo, whatever the pricing mode.
             CodigoDiaComum = _preco.UtilizarCodigo;
             CodigoDiaEspecial = _preco.UtilizarCodigo;
 
-            // All-you-can-eat code fields need all three settings. For example, fixed price with
+            // All-you-can-eat code fields need all three settings. For example, per kilo with
             // the policy on but codes off hides these fields while still showing the
             // all-you-can-eat values.
-            CodigoAVontadeDiaComum = _preco.Modalidade == ModalidadePreco.PrecoFixo && _preco.UtilizarPoliticaAVontade && _preco.UtilizarCodigo;
-            CodigoAVontadeDiaEspecial = _preco.Modalidade == ModalidadePreco.PrecoFixo && _preco.UtilizarPoliticaAVontade && _preco.UtilizarCodigo;
+            CodigoAVontadeDiaComum = _preco.Modalidade != ModalidadePreco.PrecoFixo && _preco.UtilizarPoliticaAVontade && _preco.UtilizarCodigo;
+            CodigoAVontadeDiaEspecial = _preco.Modalidade != ModalidadePreco.PrecoFixo && _preco.UtilizarPoliticaAVontade && _preco.UtilizarCodigo;
 
         }
 

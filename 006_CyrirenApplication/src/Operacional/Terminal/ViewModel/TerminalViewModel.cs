@@ -260,14 +260,14 @@ namespace Cyriren.Application.Operacional.Terminal.ViewModel {
                 return;
 
             var utilizarPoliticaAVontade = pesagemModel.UtilizarPoliticaAVontade;
-            // With UtilizarPoliticaAVontade the record is a flat item: ForaBalanca, TituloAVontade
-            // with %T replaced by Titulo, ValorAVontade() and quantity 1. Otherwise it is Pesavel,
+            // With UtilizarPoliticaAVontade the record is a flat item: PrecoFixo, TituloAVontade
+            // with %T replaced by Titulo, ValorAVontade() and quantity 1. Otherwise it is PorQuilo,
             // priced per kilo with the weight as quantity; a 0.452 kg reading stores Quantidade
             // 0.452 and ValorUnitario equal to ValorQuilo.
-            var modalidade = utilizarPoliticaAVontade ? ModalidadePreco.ForaBalanca : ModalidadePreco.Pesavel;
+            var modalidade = utilizarPoliticaAVontade ? ModalidadePreco.PrecoFixo : ModalidadePreco.PorQuilo;
             var descricao = utilizarPoliticaAVontade ? precoAtual.TituloAVontade.Replace("%T", precoAtual.Titulo) : precoAtual.Titulo;
             var valorUnitario = utilizarPoliticaAVontade ? precoAtual.ValorAVontade() : pesagemModel.ValorQuilo;
-            var quantidade = modalidade == ModalidadePreco.ForaBalanca ? 1 : pesagemModel.Peso;
+            var quantidade = modalidade == ModalidadePreco.PrecoFixo ? 1 : pesagemModel.Peso;
 
             // PesoAferido keeps the measured weight even when the quantity is 1.
             var pesagem = new PesagemEntity {
@@ -327,7 +327,7 @@ namespace Cyriren.Application.Operacional.Terminal.ViewModel {
             // A free slip has no code, value or quantity and is printed with no price.
             var pesagem = new PesagemEntity {
                 Numero = _configuracaoComanda.ProximoNumeroComanda(),
-                Modalidade = ModalidadePreco.ForaBalanca,
+                Modalidade = ModalidadePreco.PrecoFixo,
                 Descricao = "Comanda Livre"
             };
             SalvarPesagem(pesagem);
@@ -340,7 +340,7 @@ namespace Cyriren.Application.Operacional.Terminal.ViewModel {
 
             var pesagem = new PesagemEntity {
                 Numero = _configuracaoComanda.ProximoNumeroComanda(),
-                Modalidade = ModalidadePreco.ForaBalanca,
+                Modalidade = ModalidadePreco.PrecoFixo,
                 Codigo = preco.Codigo(false),
                 Descricao = preco.Titulo,
                 ValorUnitario = preco[preco[DateTime.Now.DayOfWeek]],

@@ -17,7 +17,7 @@ namespace Dominio.EntityFramework.Cadastro.Impressora.Configuracao.Initializer
 
             var configuracao = new ConfiguracaoImpressoraEntity()
             {
-                ModeloImpressora = ModeloImpressora.Epson_TMT20X_100_300,
+                ModeloImpressora = ModeloImpressora.EpsonTmT20,
                 TipoComunicacaoImpressora = TipoComunicacaoImpressora.Serial,
                 QuantidadeCaracteresFontePequena = 67,
                 QuantidadeCaracteresFonteMedia = 50,

@@ -16,10 +16,10 @@ namespace Dominio.EntityFramework.Cadastro.Terminal.Configuracao.Initializer
             entity.FraseInicial = "Coloque o prato";
             entity.FrasePesagem = "Por favor, aguarde...";
             entity.FraseFinal = "Retire o prato e tenha uma ótima refeição.";
-            entity.ModeloTerminal = ModeloTerminal.Simple;
+            entity.ModeloTerminal = ModeloTerminal.Terminal01;
             entity.HabilitarAudio = true;
-            entity.Voz = Voz.Feminina;
-            entity.InformacaoTotalPesagem = InformacaoTotalPesagem.KiloEReal;
+            entity.Voz = Voz.Feminina01;
+            entity.InformacaoTotalPesagem = InformacaoTotalPesagem.TotalUtilizado;
 
             context.ConfiguracaoTerminal.Add(entity);
         }

@@ -1,5 +1,6 @@
 /*
- * Ticket add-ons screen: the list with its actions and, while one add-on is open, its edit form. It creates its own view model and sets it as DataContext before InitializeComponent.
+ * Ticket add-ons screen: the list with its actions and, while one add-on is open, its edit form. It
+ * creates its own view model and sets it as DataContext before InitializeComponent.
  */
 using System.Windows.Controls;
 using Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel;

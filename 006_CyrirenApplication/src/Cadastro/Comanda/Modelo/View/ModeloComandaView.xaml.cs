@@ -1,5 +1,6 @@
 /*
- * Ticket layouts screen: the list with its actions and, while one layout is open, its edit form. It creates its own view model and sets it as DataContext before InitializeComponent.
+ * Ticket layouts screen: the list with its actions and, while one layout is open, its edit form. It
+ * creates its own view model and sets it as DataContext before InitializeComponent.
  */
 using System.Windows.Controls;
 using Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel;
