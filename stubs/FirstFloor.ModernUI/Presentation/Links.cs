@@ -9,22 +9,15 @@ using System.Runtime.CompilerServices;
 
 namespace FirstFloor.ModernUI.Presentation
 {
-    /// <summary>A named link to a page (a compiled XAML Uri); without Source it is a plain label.</summary>
-    public class Link : INotifyPropertyChanged
+    /// <summary>Something shown by name in a menu.</summary>
+    public abstract class Displayable : INotifyPropertyChanged
     {
         private string _displayName;
-        private Uri _source;
 
         public string DisplayName
         {
             get { return _displayName; }
             set { _displayName = value; OnPropertyChanged(); }
-        }
-
-        public Uri Source
-        {
-            get { return _source; }
-            set { _source = value; OnPropertyChanged(); }
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -35,8 +28,20 @@ namespace FirstFloor.ModernUI.Presentation
         }
     }
 
+    /// <summary>A named link to a page (a compiled XAML Uri); without Source it is a plain label.</summary>
+    public class Link : Displayable
+    {
+        private Uri _source;
+
+        public Uri Source
+        {
+            get { return _source; }
+            set { _source = value; OnPropertyChanged(); }
+        }
+    }
+
     /// <summary>A named group of links: one entry of the main menu.</summary>
-    public class LinkGroup : Link
+    public class LinkGroup : Displayable
     {
         public LinkCollection Links { get; } = new LinkCollection();
     }

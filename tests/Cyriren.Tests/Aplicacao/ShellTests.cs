@@ -1,13 +1,15 @@
 using System;
 using System.Linq;
 using Cyriren.Application.Home.Header.Models;
+using Cyriren.DependencyInjection;
+using Cyriren.Helpers;
+using Cyriren.Legacy.UnitOfWork;
 using Cyriren.Links;
 using Cyriren.Tests.Persistencia;
-using Dominio.EntityFramework.PermisaoAcesso.Repositorios;
 using Dominio.PermissaoAcesso.Entidades;
 using Dominio.PermissaoAcesso.Enums;
+using Dominio.PermissaoAcesso.Repositorios;
 using Dominio.PermissaoAcesso.Servicos;
-using Dominio.PermissaoAcesso.Validators;
 using Xunit;
 
 namespace Cyriren.Tests.Aplicacao
@@ -15,6 +17,9 @@ namespace Cyriren.Tests.Aplicacao
     [Collection("Persistencia")]
     public class ShellTests
     {
+        // the test database folder (|DataDirectory|) is set before the container opens the database
+        static ShellTests() => Assert.NotNull(BancoDeDadosTeste.Pasta);
+
         [Theory]
         [InlineData(PerfilAcesso.Nenhum, "Terminal|Home")]
         [InlineData(PerfilAcesso.Vendedor, "Terminal|Home")]
@@ -41,11 +46,11 @@ namespace Cyriren.Tests.Aplicacao
         [InlineData("outra", null)]
         public void TrocarUsuario_SenhaAbreOPerfilDaPermissaoGravada(string senha, PerfilAcesso? perfil)
         {
-            using (var contexto = BancoDeDadosTeste.NovoContexto())
+            // the program's container, as the Segurança screen saves and the Trocar usuário screen reads
+            using (var container = AppContainerFactory.New())
             {
-                var repositorio = new RepositorioPermissaoAcessoEntityFramework(contexto);
-                var id = repositorio.ObterPermissaoAcesso().Id;
-                new ServicoPermissaoAcesso(repositorio, new PermissaoAcessoEntityValidator()).Salvar(new PermissaoAcessoEntity
+                var id = container.Resolve<IRepositorioPermissaoAcesso>().ObterPermissaoAcesso().Id;
+                container.Resolve<IServicoPermissaoAcesso>().Salvar(new PermissaoAcessoEntity
                 {
                     Id = id == Guid.Empty ? Guid.NewGuid() : id,
                     UsarControleAcesso = true,
@@ -54,12 +59,12 @@ namespace Cyriren.Tests.Aplicacao
                     SenhaGerente = "gerente2",
                     ConfirmacaoSenhaGerente = "gerente2"
                 });
-                contexto.Commit();
+                container.Resolve<IUnitOfWork>().Commit();
             }
 
-            using (var contexto = BancoDeDadosTeste.NovoContexto())
+            using (var container = AppContainerFactory.New())
             {
-                var permissaoAcesso = new RepositorioPermissaoAcessoEntityFramework(contexto).ObterPermissaoAcesso();
+                var permissaoAcesso = container.Resolve<IRepositorioPermissaoAcesso>().ObterPermissaoAcesso();
                 Assert.Equal(perfil, TrocarUsuarioModel.Autenticar(permissaoAcesso, senha));
             }
         }

@@ -46,8 +46,8 @@ namespace Cyriren.Tests.Persistencia
         public void Preco_HorariosIncluidosAlteradosERemovidos()
         {
             var preco = new PrecoEntity { Titulo = "Jantar", PrecoComum = 30m, UtilizarPrecosPorHorario = true };
-            var almoco = new PrecoHorarioEntity { Preco = preco, Inicio = TimeSpan.FromHours(11).Ticks, Fim = TimeSpan.FromHours(15).Ticks, PrecoComum = 40m };
-            var noite = new PrecoHorarioEntity { Preco = preco, Inicio = TimeSpan.FromHours(18).Ticks, Fim = TimeSpan.FromHours(22).Ticks, PrecoComum = 35m };
+            var almoco = new PrecoHorarioEntity { Preco = preco, Inicio = TimeSpan.FromHours(11).Ticks, Fim = TimeSpan.FromHours(15).Ticks, PrecoComum = 40m, PrecoEspecial = 40m, PrecoEspecial2 = 40m };
+            var noite = new PrecoHorarioEntity { Preco = preco, Inicio = TimeSpan.FromHours(18).Ticks, Fim = TimeSpan.FromHours(22).Ticks, PrecoComum = 35m, PrecoEspecial = 35m, PrecoEspecial2 = 35m };
             preco.Horarios.Add(almoco);
             preco.Horarios.Add(noite);
             Salvar(c => ServicoPreco(c).Salvar(preco));
@@ -55,7 +55,7 @@ namespace Cyriren.Tests.Persistencia
             var editado = Ler(c => new RepositorioPrecoEntityFramework(c).ObterPorId(preco.Id));
             editado.Horarios.Single(h => h.Id == almoco.Id).PrecoComum = 45m;
             editado.Horarios.Remove(editado.Horarios.Single(h => h.Id == noite.Id));
-            editado.Horarios.Add(new PrecoHorarioEntity { Preco = editado, Inicio = TimeSpan.FromHours(7).Ticks, Fim = TimeSpan.FromHours(10).Ticks, PrecoComum = 20m });
+            editado.Horarios.Add(new PrecoHorarioEntity { Preco = editado, Inicio = TimeSpan.FromHours(7).Ticks, Fim = TimeSpan.FromHours(10).Ticks, PrecoComum = 20m, PrecoEspecial = 20m, PrecoEspecial2 = 20m });
             Salvar(c => ServicoPreco(c).Salvar(editado));
 
             var lido = Ler(c => new RepositorioPrecoEntityFramework(c).ObterLista("jan").Single());
@@ -79,21 +79,24 @@ namespace Cyriren.Tests.Persistencia
 
             var comanda = Ler(c => new RepositorioConfiguracaoComandaEntityFramework(c).ObterConfiguracaoComanda());
             comanda.MensagemRodape = "Volte sempre";
-            comanda.ProdutosAdicionaisComanda.RemoveAt(0);
+            comanda.ProdutosAdicionaisComanda.Remove(comanda.ProdutosAdicionaisComanda.Single(p => p.Descricao == "Sucos"));
             comanda.ProdutosAdicionaisComanda.Add(new ProdutoAdicionalComandaEntity { Descricao = "Sobremesa", ValorUnitario = 8.5m });
             Salvar(c => new ServicoConfiguracaoComanda(new ConfiguracaoComandaEntityValidator(new ProdutoAdicionalComandaEntityValidator()), new RepositorioConfiguracaoComandaEntityFramework(c)).Salvar(comanda));
 
             using (var contexto = BancoDeDadosTeste.NovoContexto())
             {
                 var empresaLida = new RepositorioEmpresaEntityFramework(contexto).ObterEmpresa();
-                Assert.Equal(("Restaurante Sabor", "100", new byte[] { 1, 2, 3 }), (empresaLida.Nome, empresaLida.EnderecoNumero, empresaLida.LogoComanda));
+                Assert.Equal(("Restaurante Sabor", "100"), (empresaLida.Nome, empresaLida.EnderecoNumero));
+                Assert.Equal(new byte[] { 1, 2, 3 }, empresaLida.LogoComanda);
                 Assert.Equal("Cliente", new RepositorioFraseEntityFramework(contexto).ObterLista("comer bem", true).Single().Autor);
 
                 var comandaLida = new RepositorioConfiguracaoComandaEntityFramework(contexto).ObterConfiguracaoComanda();
                 Assert.Equal(1, contexto.ConfiguracaoComanda.Count());
                 Assert.Equal("Volte sempre", comandaLida.MensagemRodape);
-                Assert.Equal("0 Sucos; 1 Outros; 2 Sobremesa 8,50", string.Join("; ", comandaLida.ProdutosAdicionaisComanda.OrderBy(p => p.Ordem)
-                    .Select(p => $"{p.Ordem} {p.Descricao}{(p.ValorUnitario.HasValue ? " " + p.ValorUnitario.Value.ToString("0.00", new System.Globalization.CultureInfo("pt-BR")) : "")}")));
+                var produtos = comandaLida.ProdutosAdicionaisComanda.OrderBy(p => p.Ordem).ToList();
+                Assert.Equal(new[] { 0, 1, 2 }, produtos.Select(p => p.Ordem));
+                Assert.Equal(new[] { "Outros", "Refrigerantes" }, produtos.Take(2).Select(p => p.Descricao).OrderBy(d => d));
+                Assert.Equal(("Sobremesa", (decimal?)8.5m), (produtos[2].Descricao, produtos[2].ValorUnitario));
             }
         }
 
@@ -129,7 +132,8 @@ namespace Cyriren.Tests.Persistencia
                 var impressoraLida = new RepositorioConfiguracaoImpressoraEntityFramework(contexto).ObterConfiguracaoImpressora();
                 Assert.Equal(("COM3", 48), (impressoraLida.Porta, impressoraLida.QuantidadeCaracteresFontePequena));
                 var terminalLido = new RepositorioConfiguracaoTerminalEntityFramework(contexto).ObterConfiguracaoTerminal();
-                Assert.Equal(("Bom apetite!", new byte[] { 9, 8 }), (terminalLido.FraseFinal, terminalLido.AudioFinalCustomizado));
+                Assert.Equal("Bom apetite!", terminalLido.FraseFinal);
+                Assert.Equal(new byte[] { 9, 8 }, terminalLido.AudioFinalCustomizado);
                 var menewLido = new RepositorioConfiguracaoMenewEntityFramework(contexto).ObterConfiguracaoMenew();
                 Assert.Equal((true, "loja", "segredo", "42"), (menewLido.Habilitado, menewLido.Login, menewLido.Senha, menewLido.Store));
                 Assert.Equal(4, contexto.ConfiguracaoBalanca.Count() + contexto.ConfiguracaoImpressora.Count() + contexto.ConfiguracaoTerminal.Count() + contexto.ConfiguracaoMenew.Count());

@@ -20,18 +20,14 @@ namespace Cyriren.Tests.Servidores
 
         public void Dispose() => File.Delete(_produtos);
 
-        [Theory]
-        [InlineData(true, 1)]
-        [InlineData(false, 0)]
-        public void PesagemIntegradaChegaAoMenewSoQuandoHabilitado(bool habilitado, int lancados)
+        // Menew disabled (nothing sent) is covered by Dominio/IntegracaoTests.
+        [Fact]
+        public void PesagemIntegradaChegaAoMenew()
         {
             using (new Servidor("ServidorMenew", "MenewApiUrl", "loja", "segredo", _produtos))
-                Integrar(new ConfiguracaoMenewEntity { Habilitado = habilitado, Login = "loja", Senha = "segredo", Store = "42" });
+                Integrar(new ConfiguracaoMenewEntity { Habilitado = true, Login = "loja", Senha = "segredo", Store = "42" });
 
-            var linhas = File.ReadAllLines(_produtos);
-            Assert.Equal(lancados, linhas.Length);
-            if (lancados == 0) return;
-            var produto = JObject.Parse(linhas[0]);
+            var produto = JObject.Parse(Assert.Single(File.ReadAllLines(_produtos)));
             Assert.Equal(("42", 15, 7, "Refeição", 0.5m, 50m, 25m),
                          ((string)produto["Store"], (int)produto["Comanda"], (int)produto["Codigo"], (string)produto["Descricao"],
                           (decimal)produto["Quantidade"], (decimal)produto["ValorUnitario"], (decimal)produto["Total"]));

@@ -42,19 +42,23 @@ namespace FirstFloor.ModernUI.Windows.Controls
             SetCurrentValue(MenuLinkGroupsProperty, new LinkGroupCollection());
             SetCurrentValue(TitleLinksProperty, new LinkCollection());
 
-            CommandBindings.Add(new CommandBinding(NavigateLink,
-                (s, e) => ContentSource = (Uri) e.Parameter,
-                (s, e) => e.CanExecute = e.Parameter is Uri));
+            CommandBindings.Add(new CommandBinding(NavigateLink, (s, e) =>
+            {
+                if (e.Parameter is Uri source)
+                    ContentSource = source;
+            }));
 
             CommandBindings.Add(new CommandBinding(SelectLinkGroup, (s, e) =>
             {
-                var grupo = (LinkGroup) e.Parameter;
+                if (!(e.Parameter is LinkGroup grupo))
+                    return;
+
                 SelectedLinkGroup = grupo;
 
                 var primeiro = grupo.Links.FirstOrDefault(f => f.Source != null);
                 if (primeiro != null)
                     ContentSource = primeiro.Source;
-            }, (s, e) => e.CanExecute = e.Parameter is LinkGroup));
+            }));
         }
 
         public LinkGroupCollection MenuLinkGroups

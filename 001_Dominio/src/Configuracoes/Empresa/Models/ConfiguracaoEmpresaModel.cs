@@ -10,14 +10,14 @@ namespace Dominio.Configuracoes.Empresa.Models
             Nome = "Cyriren",
             Site = "https://example.com",
             Email = "contato@example.com",
-            Telefone = "",
-            CorPadrao = Color.FromRgb(0x1B, 0xA1, 0xE2)
+            Telefone = ""
         };
 
         public string Nome { get; set; }
         public string Site { get; set; }
         public string Email { get; set; }
         public string Telefone { get; set; }
-        public Color CorPadrao { get; set; }
+        // Sem campo do tipo Color: o EF percorre todos os tipos deste assembly e o Mono não carrega um campo de tipo WPF.
+        public Color CorPadrao => Color.FromRgb(0x1B, 0xA1, 0xE2);
     }
 }
