@@ -8,7 +8,7 @@ answer format of the configured scale model.
   balanca.py --porta COM1 --modelo UpxAcqua15 --peso 1.234 [--caractere 5] [--instavel]
              [--vazias N] [--ruido]
 A negative --peso gives the model's negative answer; --vazias answers the first N requests
-with nothing; --ruido (Urano US20) mixes '?' into three copies of the answer.
+with noise alone ('?', which the program drops, so it reads an empty answer); --ruido (Urano US20) mixes '?' into three copies of the answer.
 """
 import argparse, os, select, signal, sys, tty
 
@@ -65,6 +65,7 @@ def main():
             for _ in range(dados.count(bytes([a.caractere]))):
                 if a.vazias > 0:
                     a.vazias -= 1
+                    os.write(mestre, b'?')
                     continue
                 os.write(mestre, resposta(a.modelo, a.peso, a.instavel, a.ruido).encode('latin-1'))
     finally:

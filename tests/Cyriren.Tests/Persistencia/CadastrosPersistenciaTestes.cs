@@ -143,7 +143,8 @@ namespace Cyriren.Tests.Persistencia
         [Fact]
         public void PermissaoAcessoComSenhasCifradasEParametros_SalvosELidosDeVolta()
         {
-            var permissao = new PermissaoAcessoEntity { UsarControleAcesso = true, SenhaAdmin = "1234", ConfirmacaoSenhaAdmin = "1234", SenhaGerente = "5678", ConfirmacaoSenhaGerente = "5678" };
+            var id = Ler(c => new RepositorioPermissaoAcessoEntityFramework(c).ObterPermissaoAcesso().Id);
+            var permissao = new PermissaoAcessoEntity { Id = id, UsarControleAcesso = true, SenhaAdmin = "1234", ConfirmacaoSenhaAdmin = "1234", SenhaGerente = "5678", ConfirmacaoSenhaGerente = "5678" };
             Salvar(c => new ServicoPermissaoAcesso(new RepositorioPermissaoAcessoEntityFramework(c), new PermissaoAcessoEntityValidator()).Salvar(permissao));
             Salvar(c =>
             {
