@@ -66,7 +66,7 @@ namespace Cyriren.Legacy.Stubble.Format
             {
                 return value != null ? value.ToString() : null;
             }
-            return string.Format("{0:"+ format+"}", value);
+            return string.Format(Helpers.StubbleHelper.CultureInfo, "{0:"+ format+"}", value);
         }
 
         protected override async Task WriteAsync(StringRender renderer, InterpolationToken obj, Context context)

@@ -41,8 +41,8 @@ namespace Cyriren.Tests.Legacy
 
         [Fact]
         public void TemplateComFormatoSemEscaparHtml() =>
-            EmPortugues(() => Assert.Equal("<b>A & B</b> 1.234,50",
-                StubbleHelper.Parse("<b>{{Nome}}</b> {{Valor:N2}}", new { Nome = "A & B", Valor = 1234.5M })));
+            Assert.Equal("<b>A & B</b> 1.234,50",
+                StubbleHelper.Parse("<b>{{Nome}}</b> {{Valor:N2}}", new { Nome = "A & B", Valor = 1234.5M }));
 
         private static void EmPortugues(Action acao)
         {
