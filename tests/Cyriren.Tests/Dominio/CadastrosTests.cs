@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Resources;
 using Dominio.Cadastro.Empresa.Entidades;
 using Dominio.Cadastro.Empresa.Validators;
 using Dominio.Cadastro.Preco.Entidades;
+using Dominio.Cadastro.Preco.Repositorios;
 using Dominio.Cadastro.Preco.Validators;
 using Dominio.Cadastro.Terminal.Configuracao.Entidades;
 using Dominio.Cadastro.Terminal.Configuracao.Enum;
@@ -40,7 +42,17 @@ namespace Cyriren.Tests.Dominio
                 case "HorarioInvertidoSemUsoPorHorario": horario.Inicio = TimeSpan.FromHours(13).Ticks; preco.UtilizarPrecosPorHorario = false; break;
             }
 
-            Assert.Equal(valido, new PrecoEntityValidator(new PrecoHorarioEntityValidator()).Validate(preco).IsValid);
+            Assert.Equal(valido, new PrecoEntityValidator(new PrecoHorarioEntityValidator(), new SemOutrosPrecos()).Validate(preco).IsValid);
+        }
+
+        private class SemOutrosPrecos : IRepositorioPreco
+        {
+            public List<PrecoEntity> ObterLista() => new List<PrecoEntity>();
+            public PrecoEntity ObterPorId(Guid id) => throw new NotImplementedException();
+            public PrecoEntity ObterPrecoPadrao() => throw new NotImplementedException();
+            public List<PrecoEntity> ObterLista(string query) => throw new NotImplementedException();
+            public void Salvar(PrecoEntity entity) => throw new NotImplementedException();
+            public void Excluir(Guid id) => throw new NotImplementedException();
         }
 
         [Theory]

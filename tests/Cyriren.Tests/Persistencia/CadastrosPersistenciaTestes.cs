@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Input;
 using Dominio.Cadastro.Balanca.Configuracao.Servicos;
 using Dominio.Cadastro.Balanca.Configuracao.Validators;
 using Dominio.Cadastro.Comanda.Configuracao.Servicos;
@@ -34,6 +35,7 @@ using Dominio.Integracoes.Menew.Validators;
 using Dominio.PermissaoAcesso.Entidades;
 using Dominio.PermissaoAcesso.Servicos;
 using Dominio.PermissaoAcesso.Validators;
+using FluentValidation;
 using Xunit;
 
 namespace Cyriren.Tests.Persistencia
@@ -45,7 +47,7 @@ namespace Cyriren.Tests.Persistencia
         [Fact]
         public void Preco_HorariosIncluidosAlteradosERemovidos()
         {
-            var preco = new PrecoEntity { Titulo = "Jantar", PrecoComum = 30m, UtilizarPrecosPorHorario = true };
+            var preco = new PrecoEntity { Titulo = "Jantar", PrecoComum = 30m, UtilizarPrecosPorHorario = true, TeclaAtalho = Key.NumPad2 };
             var almoco = new PrecoHorarioEntity { Preco = preco, Inicio = TimeSpan.FromHours(11).Ticks, Fim = TimeSpan.FromHours(15).Ticks, PrecoComum = 40m, PrecoEspecial = 40m, PrecoEspecial2 = 40m };
             var noite = new PrecoHorarioEntity { Preco = preco, Inicio = TimeSpan.FromHours(18).Ticks, Fim = TimeSpan.FromHours(22).Ticks, PrecoComum = 35m, PrecoEspecial = 35m, PrecoEspecial2 = 35m };
             preco.Horarios.Add(almoco);
@@ -62,6 +64,22 @@ namespace Cyriren.Tests.Persistencia
             Assert.Equal(new[] { 20m, 45m }, lido.Horarios.OrderBy(h => h.Inicio).Select(h => h.PrecoComum));
             Assert.Equal((30m, false), (lido.PrecoEspecial2, lido.Padrao));
             Assert.Equal(2, Ler(c => c.PrecosHorarios.Count(h => h.PrecoId == preco.Id)));
+        }
+
+        // O terminal liga cada tecla de atalho a um só preço.
+        [Fact]
+        public void Preco_TeclaDeAtalhoDeOutroPrecoRecusada()
+        {
+            var padrao = Ler(c => new RepositorioPrecoEntityFramework(c).ObterPrecoPadrao());
+            var preco = new PrecoEntity { Titulo = "Sobremesa", PrecoComum = 20m, TeclaAtalho = padrao.TeclaAtalho };
+
+            var erro = Assert.Throws<ValidationException>(() => Salvar(c => ServicoPreco(c).Salvar(preco)));
+            Assert.Contains("A tecla de atalho já é usada por outro preço", erro.Message);
+            Assert.Null(Ler(c => new RepositorioPrecoEntityFramework(c).ObterPorId(preco.Id)));
+
+            preco.TeclaAtalho = Key.NumPad3;
+            Salvar(c => ServicoPreco(c).Salvar(preco));
+            Assert.Equal(Key.NumPad3, Ler(c => new RepositorioPrecoEntityFramework(c).ObterPorId(preco.Id)).TeclaAtalho);
         }
 
         [Fact]
@@ -172,7 +190,8 @@ namespace Cyriren.Tests.Persistencia
 
         private static ServicoPreco ServicoPreco(AppDbContext contexto)
         {
-            return new ServicoPreco(new PrecoEntityValidator(new PrecoHorarioEntityValidator()), new RepositorioPrecoEntityFramework(contexto));
+            var repositorio = new RepositorioPrecoEntityFramework(contexto);
+            return new ServicoPreco(new PrecoEntityValidator(new PrecoHorarioEntityValidator(), repositorio), repositorio);
         }
 
         private static void Salvar(Action<AppDbContext> acao)

@@ -1,18 +1,25 @@
+using System.Linq;
 using Dominio.Cadastro.Preco.Entidades;
+using Dominio.Cadastro.Preco.Repositorios;
 using FluentValidation;
 
 namespace Dominio.Cadastro.Preco.Validators
 {
     public class PrecoEntityValidator : AbstractValidator<PrecoEntity>
     {
-        public PrecoEntityValidator(IValidator<PrecoHorarioEntity> precoHorarioValidator)
+        public PrecoEntityValidator(IValidator<PrecoHorarioEntity> precoHorarioValidator, IRepositorioPreco repositorioPreco)
         {
+            // Read once, when the validator is built: the form's validator outlives the scope it was resolved in.
+            var precos = repositorioPreco.ObterLista();
+
             RuleFor(r => r.Id).NotEmpty().WithMessage("O Id deve ser informado");
             RuleFor(r => r.Modalidade).IsInEnum().WithMessage("Informe a modalidade");
             RuleFor(r => r.Titulo)
                 .NotEmpty().WithMessage("O título deve ser informado")
                 .Length(0, 200).WithMessage("O título deve possuir no máximo 200 caracteres");
-            RuleFor(r => r.TeclaAtalho).IsInEnum().WithMessage("Informe a tecla de atalho");
+            RuleFor(r => r.TeclaAtalho).IsInEnum().WithMessage("Informe a tecla de atalho")
+                .Must((preco, tecla) => !precos.Any(a => a.Id != preco.Id && a.TeclaAtalho == tecla))
+                .WithMessage("A tecla de atalho já é usada por outro preço");
             RuleFor(r => r.PrecoComum).GreaterThan(decimal.Zero).WithMessage("O Preço comum deve ser maior a 0");
             RuleFor(r => r.PrecoEspecial).GreaterThan(decimal.Zero).WithMessage("O Preço especial deve ser maior a 0");
             RuleFor(r => r.PrecoEspecial2).GreaterThan(decimal.Zero).WithMessage("O Preço especial 2 deve ser maior a 0");
