@@ -61,7 +61,7 @@ namespace Cyriren.Tests.Dominio
             new object[] { Relatorios.ListaPrecos, new PrecosPrintModel(new List<PrecoEntity> { new PrecoEntity { Titulo = "Refeição", PrecoComum = 59.9m } }), new[] { "Refeição", "R$ 59,90" } },
             new object[] { Relatorios.RelatorioDiario, new RelatorioDiarioPrintModel(new EmpresaEntity { Nome = "Restaurante" }, Dia, Pesagens()), new[] { "Restaurante", "08/03/2024", "Comandas emitidas: 2", "Peso total: 1,000 kg", "Faturamento: R$ 50,00" } },
             new object[] { Relatorios.RelatorioFaturamento, new FaturamentoPrintModel(TipoAgrupamento.Mes, Dia, Dia, Faturamento), new[] { "Agrupado por: Mês", "03/2024", "Faturamento: R$ 50,00" } },
-            new object[] { Relatorios.RelatorioFluxoPesagem, new FluxoPesagemPrintModel<FluxoPesagensPorHoraModel>(Dia, Dia, Fluxo(new FluxoPesagensPorHoraModel { Horario = 12 })), new[] { "12:00", "Média de comandas: 2", "Peso médio por comanda: 0,500 kg" } },
+            new object[] { Relatorios.RelatorioFluxoPesagem, new FluxoPesagemPrintModel<FluxoPesagensPorHoraModel>(Dia, Dia, Fluxo(new FluxoPesagensPorHoraModel { Horario = 12 })), new[] { "12:00", "Média de comandas: 2", "Peso médio por comanda: 0,500 kg", "Soma dos pesos médios: 0,500 kg" } },
             new object[] { Relatorios.RelatorioListagemPesagens, new ListagemPesagensPrintModel(Dia, Dia, Pesagens()), new[] { "N. 2", "0,600 kg x R$ 50,00 = R$ 30,00", "Faturamento: R$ 50,00" } },
             new object[] { Relatorios.RelatorioVendaPorPreco, new VendaPorPrecoPrintModel(Dia, Dia, Vendas), new[] { "Refeição", "Comandas: 2", "Total: R$ 50,00" } }
         };
