@@ -40,6 +40,13 @@ namespace Cyriren.Tests.Balanca
         }
 
         [Fact]
+        public void UranoLidoAntesDosEspacosQueSeguemOPeso()
+        {
+            // the reading ends as soon as "PESO L:  <peso>kg" has arrived, before the spaces that follow it
+            Assert.Equal(1.234M, new AfericaoModel("PESO L:  1.234kg", ModeloBalanca.UranoUs20Bar2PopS, 0, 0.05M).PesoAtual);
+        }
+
+        [Fact]
         public void FecharLiberaAPorta()
         {
             Assert.Equal(0.25M, Aferir(ModeloBalanca.ToledoPrix3, "0.25", 0).PesoAtual);

@@ -11,7 +11,8 @@ namespace Dominio.Cadastro.Frase.Excel
     {
         public static List<FraseEntity> FromFile(string path)
         {
-            var workBook = new XSSFWorkbook(path);
+            using var arquivo = File.OpenRead(path);
+            var workBook = new XSSFWorkbook(arquivo);
 
             var sheets = workBook.GetSheetAt(0);
 

@@ -99,6 +99,7 @@ namespace Dominio.Operacional.Pesagem.Entidades
             {
                 _valorUnitario = value;
                 OnPropertyChanged();
+                OnPropertyChanged(nameof(Total));
             }
         }
 
@@ -119,6 +120,7 @@ namespace Dominio.Operacional.Pesagem.Entidades
             {
                 _quantidade = value;
                 OnPropertyChanged();
+                OnPropertyChanged(nameof(Total));
             }
         }
 

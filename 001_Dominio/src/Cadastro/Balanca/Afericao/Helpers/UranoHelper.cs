@@ -41,7 +41,7 @@ namespace Dominio.Cadastro.Balanca.Afericao.Helpers
                 return decimal.Zero;
             }
 
-            plainText = plainText.Substring(startIndex + 7, 10);
+            plainText = plainText.Substring(startIndex + 7, System.Math.Min(10, plainText.Length - startIndex - 7));
             plainText = string.Join(string.Empty, plainText.Where(w => w >= '0' && w <= '9' || w == '-'));
             return !decimal.TryParse(plainText, out var peso) ? decimal.Zero : ((decimal)peso / 1000);
         }

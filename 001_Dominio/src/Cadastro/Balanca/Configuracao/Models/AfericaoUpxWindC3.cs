@@ -84,7 +84,7 @@ namespace Dominio.Cadastro.Balanca.Configuracao.Models
             }
             catch (Exception e)
             {
-                Console.WriteLine(e);
+                Cyriren.Log.LogService.Error(e);
                 return null;
             }
         }
