@@ -26,7 +26,10 @@ namespace Cyriren.Windows
         {
             InitializeComponent();
 
-            CheckCanAccessDatabaseFolder();
+            // Without the database folder the application is already shutting down, so nothing
+            // else runs.
+            if (!CheckCanAccessDatabaseFolder())
+                return;
 
             CheckWindowsClock();
 
@@ -58,7 +61,7 @@ namespace Cyriren.Windows
             });
         }
 
-        private static void CheckCanAccessDatabaseFolder()
+        private static bool CheckCanAccessDatabaseFolder()
         {
             // Declared outside the try so the catch can still name the folder in its message.
             var fileInfo = new FileInfo(Assembly.GetExecutingAssembly().Location);
@@ -83,6 +86,7 @@ namespace Cyriren.Windows
                 File.WriteAllText(pathFileTestAccess, DateTime.Now.ToString("G"));
 
                 File.Delete(pathFileTestAccess);
+                return true;
             }
             catch (Exception e)
             {
@@ -90,6 +94,7 @@ namespace Cyriren.Windows
                 MessageBox.Show($"A aplicação não possui permissão para acessar a pasta '{fileInfo.Directory?.FullName}', por favor, altere as permissões de acesso para prosseguir.", "Sem permissão de acesso", MessageBoxButton.OK, MessageBoxImage.Error);
 
                 Application.Current.Shutdown();
+                return false;
             }
         }
 

@@ -63,7 +63,11 @@ namespace Cyriren.Application.PermissaoAcesso.ViewModel
             Busy = true;
             Task.Factory
                 .StartNew(ObterPermissaoAcesso)
-                .ContinueWith(continuationAction => Busy = false);
+                .ContinueWith(continuationAction =>
+                {
+                    Busy = false;
+                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
         private void ObterPermissaoAcesso()
         {
@@ -95,8 +99,14 @@ namespace Cyriren.Application.PermissaoAcesso.ViewModel
                 .ContinueWith(completedTask =>
                 {
                     // The continuation is scheduled on the synchronization context captured when
-                    // SalvarAsync runs, so the dialog and the menu rebuild run on the UI thread.
+                    // SalvarAsync runs, so the dialog and the menu rebuild run on the UI thread. A
+                    // failed save shows its error and rebuilds nothing.
                     Busy = false;
+                    if (completedTask.Exception != null)
+                    {
+                        Dialog.Exception(completedTask.Exception);
+                        return;
+                    }
                     Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
                     var window = (Windows.MainWindow)System.Windows.Application.Current.MainWindow;
                     window?.GerarMenu(Dominio.PermissaoAcesso.Enums.PerfilAcesso.Vendedor);

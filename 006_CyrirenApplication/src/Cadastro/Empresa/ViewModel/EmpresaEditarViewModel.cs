@@ -146,9 +146,13 @@ namespace Cyriren.Application.Cadastro.Empresa.ViewModel
         private void ObterEmpresaAsync()
         {
             Busy = true;
-            // Busy goes back to false whether or not the load succeeded.
+            // Busy goes back to false whether or not the load succeeded; a failure is shown.
             Task.Factory.StartNew(ObterEmpresa)
-                .ContinueWith(continuationAction => Busy = false);
+                .ContinueWith(continuationAction =>
+                              {
+                                  Busy = false;
+                                  if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                              }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterEmpresa()
@@ -161,12 +165,16 @@ namespace Cyriren.Application.Cadastro.Empresa.ViewModel
         private void SalvarAsync()
         {
             Busy = true;
-            // The success message is shown on the captured context once the save task ends.
+            // The success message, or the save's error, is shown on the captured context once the
+            // save task ends.
             Task.Factory.StartNew(() => { Salvar(Item); })
                 .ContinueWith(completedTask =>
                               {
                                   Busy = false;
-                                  Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                                  if (completedTask.Exception == null)
+                                      Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                                  else
+                                      Dialog.Exception(completedTask.Exception);
                               }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

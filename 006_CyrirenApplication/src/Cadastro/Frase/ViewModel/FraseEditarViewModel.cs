@@ -3,8 +3,8 @@
  * cancel commands, then starts either from a blank entity or from the stored phrase, which is
  * loaded by id on a worker thread. Saving runs on a worker thread: it goes through the phrase
  * service and commits the unit of work taken from the same short-lived container, then raises
- * OnSalvoComSucesso. Cancel only raises OnCancelar. The owning phrase screen listens to both
- * events and closes the form.
+ * OnSalvoComSucesso, or shows the error when the save failed. Cancel only raises OnCancelar. The
+ * owning phrase screen listens to both events and closes the form.
  */
 using Dominio.Cadastro.Frase.Entidades;
 using Dominio.Cadastro.Frase.Repositorios;
@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 using Cyriren.DependencyInjection;
 using Cyriren.Helpers;
 using Cyriren.Legacy.UnitOfWork;
+using Cyriren.Wpf.Dialogs;
 using Cyriren.Wpf.ViewModel;
 
 namespace Cyriren.Application.Cadastro.Frase.ViewModel
@@ -88,9 +89,13 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
         {
             Busy = true;
             // ContinueWith runs however the task ends, so Busy is cleared even when the lookup
-            // fails.
+            // fails, and the failure is shown on the UI thread.
             Task.Factory.StartNew(() => { ObterPorId(id); })
-                .ContinueWith(continuationAction => Busy = false);
+                .ContinueWith(continuationAction =>
+                {
+                    Busy = false;
+                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterPorId(Guid id)
@@ -105,14 +110,17 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
         private void SalvarAsync()
         {
             Busy = true;
-            // Item is read when the task starts. The continuation clears Busy and hands the same
-            // entity to the success handlers.
+            // Item is read when the task starts. The continuation runs on the UI thread, clears Busy
+            // and hands the same entity to the success handlers, or shows why the save failed.
             Task.Factory.StartNew(() => { Salvar(Item); })
                 .ContinueWith(completedTask =>
                 {
                     Busy = false;
-                    OnSalvoComSucesso?.Invoke(this, Item);
-                });
+                    if (completedTask.Exception == null)
+                        OnSalvoComSucesso?.Invoke(this, Item);
+                    else
+                        Dialog.Exception(completedTask.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>
@@ -136,9 +144,8 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
 
         private bool PodeSalvar()
         {
-            // Saving is allowed when nothing is running and Item is not known to have errors.
-            // Because of the != true test, a null Item counts as error-free.
-            return !Busy && Item?.HasErrors != true;
+            // Saving is allowed when nothing is running and a loaded Item has no errors.
+            return !Busy && Item?.HasErrors == false;
         }
 
         private bool PodeCancelar()

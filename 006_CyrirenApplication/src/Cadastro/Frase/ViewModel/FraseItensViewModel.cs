@@ -1,10 +1,11 @@
 /*
  * Drives the phrase list screen: it loads the phrases that match a filter and offers new, edit,
  * delete, spreadsheet export and spreadsheet import. Loading and deleting run on worker threads,
- * and each opens its own disposable container. Busy stays raised while they run and disables edit
- * and delete. New and edit do no work here; they raise OnNovo and OnEditar so the owning screen
- * can open the form. Import checks every row first and asks before it replaces all stored phrases.
- * It then deletes, saves and commits through one container and reloads the list.
+ * each opens its own disposable container, and their failures are shown. Busy stays raised while
+ * they run and disables edit and delete. New and edit do no work here; they raise OnNovo and
+ * OnEditar so the owning screen can open the form. Import checks every row first and asks before
+ * it replaces all stored phrases. It then deletes, saves and commits through one container and
+ * reloads the list.
  */
 using Dominio.Cadastro.Frase.Entidades;
 using Dominio.Cadastro.Frase.Excel;
@@ -31,6 +32,7 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
         private string _filtro;
         private FraseEntity _itemAtual;
         private List<FraseEntity> _itens;
+        private int _pesquisa;
 
         public FraseItensViewModel()
         {
@@ -79,7 +81,7 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
             set
             {
                 _filtro = value;
-                // Every change to the filter starts its own search at once, and each search
+                // Every change to the filter starts its own search at once; only the latest search
                 // assigns Itens when it finishes.
                 PesquisarItensAsync();
                 OnPropertyChanged(nameof(Filtro));
@@ -92,16 +94,26 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
         public void PesquisarItensAsync()
         {
             Busy = true;
-            // Busy is cleared once the search ends, whether or not it failed.
+            // A search overtaken by a newer one is dropped; the latest clears Busy once it ends and
+            // shows its list or its failure.
+            var pesquisa = ++_pesquisa;
             Task.Factory.StartNew(PesquisarItens)
-                .ContinueWith(continuationAction => Busy = false);
+                .ContinueWith(continuationAction =>
+                {
+                    if (pesquisa != _pesquisa) return;
+                    Busy = false;
+                    if (continuationAction.Exception == null)
+                        Itens = continuationAction.Result;
+                    else
+                        Dialog.Exception(continuationAction.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
-        private void PesquisarItens()
+        private List<FraseEntity> PesquisarItens()
         {
             using var container = AppContainerFactory.New();
             var repositorioFrase = container.Resolve<IRepositorioFrase>();
-            Itens = repositorioFrase.ObterLista(Filtro, false);
+            return repositorioFrase.ObterLista(Filtro, false);
         }
 
         private void Novo()
@@ -231,10 +243,14 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
         private void ExcluirAsync(Guid fraseId)
         {
             Busy = true;
-            // The continuation starts a new search instead of clearing Busy. That search sets Busy
-            // again and clears it when it finishes.
+            // The continuation shows a failed delete, then starts a new search instead of clearing
+            // Busy. That search sets Busy again and clears it when it finishes.
             Task.Factory.StartNew(() => { Excluir(fraseId); })
-                .ContinueWith(e => { PesquisarItensAsync(); });
+                .ContinueWith(e =>
+                {
+                    if (e.Exception != null) Dialog.Exception(e.Exception);
+                    PesquisarItensAsync();
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private static void Excluir(Guid fraseId)

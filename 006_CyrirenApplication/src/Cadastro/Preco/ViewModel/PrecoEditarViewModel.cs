@@ -130,9 +130,13 @@ namespace Cyriren.Application.Cadastro.Preco.ViewModel
             Busy = true;
 
             // ObterPorId assigns Item from the worker task. The continuation clears Busy whether
-            // the load finished normally or threw.
+            // the load finished normally or threw, and shows the failure.
             Task.Factory.StartNew(() => ObterPorId(id))
-                .ContinueWith(continuationAction => Busy = false);
+                .ContinueWith(continuationAction =>
+                {
+                    Busy = false;
+                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterPorId(Guid id)
@@ -153,14 +157,17 @@ namespace Cyriren.Application.Cadastro.Preco.ViewModel
         private void SalvarAsync()
         {
             Busy = true;
-            // Item is captured when the task runs. The continuation clears Busy and then notifies
-            // the owner with Item.
+            // Item is captured when the task runs. The continuation clears Busy on the UI thread
+            // and then notifies the owner with Item, or shows why the save failed.
             Task.Factory.StartNew(() => Salvar(Item))
                 .ContinueWith(completedTask =>
                 {
                     Busy = false;
-                    OnSalvoComSucesso?.Invoke(this, Item);
-                });
+                    if (completedTask.Exception == null)
+                        OnSalvoComSucesso?.Invoke(this, Item);
+                    else
+                        Dialog.Exception(completedTask.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         #endregion

@@ -38,6 +38,7 @@ namespace Cyriren.Application.Cadastro.Preco.ViewModel
         private string _filtro;
         private PrecoEntity _itemAtual;
         private List<PrecoEntity> _itens;
+        private int _pesquisa;
 
         #endregion
 
@@ -96,8 +97,8 @@ namespace Cyriren.Application.Cadastro.Preco.ViewModel
             set
             {
                 _filtro = value;
-                // Every assignment starts its own search, and overlapping searches each assign
-                // Itens when they finish.
+                // Every assignment starts its own search; of overlapping searches only the latest
+                // assigns Itens when it finishes.
                 PesquisarItensAsync();
                 OnPropertyChanged("Filtro");
             }
@@ -118,19 +119,29 @@ namespace Cyriren.Application.Cadastro.Preco.ViewModel
         {
             Busy = true;
 
-            // The continuation clears Busy whether the search finished normally or threw.
+            // A search overtaken by a newer one is dropped. The latest clears Busy whether it
+            // finished normally or threw, and shows its list or its failure.
+            var pesquisa = ++_pesquisa;
             Task.Factory.StartNew(PesquisarItens)
-                .ContinueWith(continuationAction => Busy = false);
+                .ContinueWith(continuationAction =>
+                {
+                    if (pesquisa != _pesquisa) return;
+                    Busy = false;
+                    if (continuationAction.Exception == null)
+                        Itens = continuationAction.Result;
+                    else
+                        Dialog.Exception(continuationAction.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
-        private void PesquisarItens()
+        private List<PrecoEntity> PesquisarItens()
         {
             using (var container = AppContainerFactory.New())
             {
                 var repositorio = container.Resolve<IRepositorioPreco>();
                 // Entries with the higher Padrao come first, and ties are ordered by TeclaAtalho
                 // ascending.
-                Itens = repositorio.ObterLista(Filtro)
+                return repositorio.ObterLista(Filtro)
                     .OrderByDescending(o => o.Padrao)
                     .ThenBy(t => t.TeclaAtalho).ToList();
             }
@@ -172,9 +183,13 @@ namespace Cyriren.Application.Cadastro.Preco.ViewModel
             Busy = true;
             // Busy stays set through the delete and the reload that follows, and the reload's own
             // continuation clears it. The reload runs whether the delete finished normally or
-            // threw.
+            // threw, after a failed delete is shown.
             Task.Factory.StartNew(() => Excluir(precoId))
-                .ContinueWith(e => PesquisarItensAsync());
+                .ContinueWith(e =>
+                {
+                    if (e.Exception != null) Dialog.Exception(e.Exception);
+                    PesquisarItensAsync();
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private static void Excluir(Guid precoId)

@@ -86,11 +86,15 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
         {
             Busy = true;
 
-            // No scheduler is given, so the continuation clears Busy on a pool thread, however the
-            // load task ends.
+            // The continuation clears Busy on the UI thread, however the load task ends, and
+            // shows a failed load.
             Task.Factory
                 .StartNew(ObterConfiguracaoMenew)
-                .ContinueWith(continuationAction => Busy = false);
+                .ContinueWith(continuationAction =>
+                {
+                    Busy = false;
+                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterConfiguracaoMenew()
@@ -115,7 +119,10 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
                 .ContinueWith(completedTask =>
                 {
                     Busy = false;
-                    Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                    if (completedTask.Exception == null)
+                        Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                    else
+                        Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
@@ -217,9 +224,8 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
         private bool PodeSalvar()
         {
             if (Busy) return false;
-            // While Item is still null during loading, HasErrors counts as false, so saving is
-            // allowed as soon as Busy is false.
-            return !(Item?.HasErrors ?? false);
+            // While Item is null, not loaded, saving stays disabled.
+            return !(Item?.HasErrors ?? true);
         }
 
         private bool PodeTestarAutenticacao()

@@ -21,6 +21,8 @@ namespace Cyriren.Application.Operacional.Terminal.Model
 {
     public class PesagemModel : NotifyPropertyChanged
     {
+        private static PesagemModel _modeloTeclado;
+        private static bool _eventosTecladoRegistrados;
         private readonly InformacaoTotalPesagem _informacaoTotalPesagem;
         private readonly PrecoEntity _precoPadrao;
         private readonly Dictionary<Key, PrecoEntity> _precos;
@@ -174,10 +176,13 @@ namespace Cyriren.Application.Operacional.Terminal.Model
 
         private void RegistrarEventosTeclado()
         {
-            // A class handler catches KeyDown in every Window of the application. Each constructed
-            // model adds its own handler, which is never removed.
+            // A class handler catches KeyDown in every Window of the application. It cannot be
+            // removed, so it is registered once and hands the keys to the newest model only.
+            _modeloTeclado = this;
+            if (_eventosTecladoRegistrados) return;
+            _eventosTecladoRegistrados = true;
             EventManager.RegisterClassHandler(typeof(Window), UIElement.KeyDownEvent,
-                new KeyEventHandler(OnKeyDown));
+                new KeyEventHandler((sender, keyEventArgs) => _modeloTeclado.OnKeyDown(sender, keyEventArgs)));
         }
 
         private void OnKeyDown(object sender, KeyEventArgs keyEventArgs)

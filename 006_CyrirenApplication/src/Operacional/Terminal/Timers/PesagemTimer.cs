@@ -3,8 +3,8 @@
  * matching readings to decide when a plate is stable, removed or placed, and reports each case
  * through events. Each tick opens the port, reads through IServicoAfericao and feeds the result to
  * ContabilizarAfericao under a lock shared by all instances. Any exception clears the stability
- * state, so counting starts over on the next good reading. Desabilitar closes the port and stops
- * the ticks.
+ * state, so counting starts over on the next good reading. Desabilitar stops the ticks and closes
+ * the port.
  */
 using System;
 using System.Timers;
@@ -166,6 +166,7 @@ namespace Cyriren.Application.Operacional.Terminal.Timers
 
                 lock (Lock)
                 {
+                    if (!Enabled) return;
                     _servicoAfericao.AbrirPortaComunicacao(_configuracao);
                     var afericao = _servicoAfericao.ObterPesoAtual(Tara);
                     ContabilizarAfericao(afericao);
@@ -186,8 +187,13 @@ namespace Cyriren.Application.Operacional.Terminal.Timers
 
         public void Desabilitar()
         {
-            _servicoAfericao.FecharPortaComunicacao();
-            Enabled = false;
+            // Under the ticks' lock: a read in progress ends first, and a tick waiting on the lock
+            // finds the timer stopped and leaves the port closed.
+            lock (Lock)
+            {
+                Enabled = false;
+                _servicoAfericao.FecharPortaComunicacao();
+            }
         }
     }
 }

@@ -73,6 +73,7 @@ namespace Cyriren.Application.Operacional.Terminal.ViewModel {
         private List<PrecoEntity> _precos;
         private IServicoAfericao _servicoAfericao;
         private StatusPesagem _statusPesagem;
+        private DispatcherTimer _timerData;
 
         /// <summary>
         /// Order matters: IniciarRotinaPesagem reads ConfiguracaoTerminal and _precos, and the
@@ -137,6 +138,7 @@ namespace Cyriren.Application.Operacional.Terminal.ViewModel {
             // released.
             if (_pesagemTimer != null && _pesagemTimer.Enabled)
                 _pesagemTimer.Desabilitar();
+            _timerData?.Stop();
 
             if (PesagemAtual != null) {
                 PesagemAtual.QuandoSolicitadoComandaLivre -= ImprimirComandaLivre;
@@ -410,11 +412,11 @@ namespace Cyriren.Application.Operacional.Terminal.ViewModel {
         }
 
         private void IniciarTimerData() {
-            var dispatcherTimer = new DispatcherTimer {Interval = TimeSpan.FromSeconds(5)};
+            _timerData = new DispatcherTimer {Interval = TimeSpan.FromSeconds(5)};
             // Agora is computed on each read, so raising PropertyChanged every 5 s is what moves
-            // the displayed clock forward.
-            dispatcherTimer.Tick += (s, e) => OnPropertyChanged(nameof(Agora));
-            dispatcherTimer.Start();
+            // the displayed clock forward; Dispose stops it.
+            _timerData.Tick += (s, e) => OnPropertyChanged(nameof(Agora));
+            _timerData.Start();
         }
     }
 }

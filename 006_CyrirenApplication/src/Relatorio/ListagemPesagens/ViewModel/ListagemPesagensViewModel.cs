@@ -184,9 +184,10 @@ namespace Cyriren.Application.Relatorio.ListagemPesagens.ViewModel
                 .ContinueWith(continuationAction =>
                 {
                     // ContinueWith without options runs whether the search finished or threw, so
-                    // Busy is cleared in both cases.
+                    // Busy is cleared in both cases, and a failure is shown.
                     Busy = false;
-                });
+                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
         private void Limpar()
         {

@@ -66,10 +66,18 @@ namespace Cyriren.Application.Cadastro.Balanca.Configuracao.ViewModel
         {
             Busy = true;
 
+            // Busy is cleared on the UI thread, where a failed load is shown.
             Task
                 .Factory
                 .StartNew(ObterBalanca)
-                .ContinueWith(continuationAction => Busy = false);
+                .ContinueWith(continuationAction =>
+                              {
+                                  Busy = false;
+
+                                  if (continuationAction.Exception != null)
+                                      Dialog.Exception(continuationAction.Exception);
+                              },
+                              TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterBalanca()
@@ -87,7 +95,7 @@ namespace Cyriren.Application.Cadastro.Balanca.Configuracao.ViewModel
             Busy = true;
 
             // The continuation is scheduled on the caller's synchronization context, so Busy is
-            // reset and the success dialog appears on the UI thread.
+            // reset and the success dialog, or the save's error, appears on the UI thread.
             Task
                 .Factory
                 .StartNew(() => { Salvar(Item); })
@@ -95,8 +103,11 @@ namespace Cyriren.Application.Cadastro.Balanca.Configuracao.ViewModel
                               {
                                   Busy = false;
 
-                                  Dialog.Success("Os dados foram atualizados com sucesso!",
-                                                 "Sucesso!");
+                                  if (completedTask.Exception == null)
+                                      Dialog.Success("Os dados foram atualizados com sucesso!",
+                                                     "Sucesso!");
+                                  else
+                                      Dialog.Exception(completedTask.Exception);
                               },
                               TaskScheduler.FromCurrentSynchronizationContext());
         }
@@ -162,14 +173,13 @@ namespace Cyriren.Application.Cadastro.Balanca.Configuracao.ViewModel
 
         private bool PodeSalvar()
         {
-            // A null Item counts as having no errors. For example, with Busy false and Item null,
-            // null != true is true, so saving is enabled.
-            return !Busy && Item?.HasErrors != true;
+            // A null Item, not loaded, disables saving like one with errors.
+            return !Busy && Item?.HasErrors == false;
         }
 
         private bool PodeObterPesoAtual()
         {
-            return !Busy && Item?.HasErrors != true;
+            return !Busy && Item?.HasErrors == false;
         }
 
         private static void CopiarTextoParaAreaDeTransferencia(string message)

@@ -23,6 +23,7 @@ using GalaSoft.MvvmLight.CommandWpf;
 using Cyriren.DependencyInjection;
 using Cyriren.Helpers;
 using Cyriren.Legacy.UnitOfWork;
+using Cyriren.Wpf.Dialogs;
 using Cyriren.Wpf.ViewModel;
 
 namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
@@ -92,7 +93,11 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
             // Until the load completes, Item is null and Busy is true, so Salvar and Cancelar stay
             // disabled.
             Task.Factory.StartNew(() => { ObterPorId(id); })
-                .ContinueWith(continuationAction => { return Busy = false; });
+                .ContinueWith(continuationAction =>
+                {
+                    Busy = false;
+                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterPorId(Guid id)
@@ -108,12 +113,16 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
         {
             Busy = true;
             // Item is read when the task starts, so the entity bound at that moment is the one
-            // saved. The owner is notified only after Busy is lowered.
+            // saved. The owner is notified on the UI thread only after Busy is lowered, and only
+            // when the save succeeded; a failure is shown instead.
             Task.Factory.StartNew(() => { Salvar(Item); }).ContinueWith(completedTask =>
             {
                 Busy = false;
-                OnSalvoComSucesso?.Invoke(this, Item);
-            });
+                if (completedTask.Exception == null)
+                    OnSalvoComSucesso?.Invoke(this, Item);
+                else
+                    Dialog.Exception(completedTask.Exception);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>

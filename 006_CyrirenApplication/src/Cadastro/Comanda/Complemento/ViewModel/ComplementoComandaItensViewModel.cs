@@ -101,7 +101,7 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
 
         /// <summary>
         /// Fire-and-forget: the caller returns at once, and Busy drops back to false only after
-        /// PesquisarItens finishes, whether it succeeded or failed.
+        /// PesquisarItens finishes, whether it succeeded or failed; a failure is shown.
         /// </summary>
         public void PesquisarItensAsync()
         {
@@ -109,7 +109,11 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
 
             Task.Factory
                 .StartNew(PesquisarItens)
-                .ContinueWith(continuationAction => Busy = false);
+                .ContinueWith(continuationAction =>
+                              {
+                                  Busy = false;
+                                  if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                              }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void PesquisarItens()
@@ -137,7 +141,7 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
         /// <summary>
         /// Builds a slip from the company record, a random phrase, the current slip configuration
         /// and the default price, then sends it to the slip service. The complement list holds
-        /// ItemAtual as its only entry; the command parameter is not read.
+        /// the item given as the command parameter as its only entry.
         /// </summary>
         private void Imprimir(ComplementoComandaEntity entity)
         {
@@ -163,7 +167,7 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
                                   PesoAferido = 0.243m
                               };
 
-                var complementos = new List<ComplementoComandaEntity> { ItemAtual };
+                var complementos = new List<ComplementoComandaEntity> { entity };
 
                 var comandaModel = new ComandaModel(empresa,
                                                     frase,
@@ -207,8 +211,8 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
         }
 
         /// <summary>
-        /// After the delete task ends, the list is searched again. That search sets Busy to true
-        /// again and clears it when the reload is done.
+        /// After the delete task ends, a failed delete is shown and the list is searched again.
+        /// That search sets Busy to true again and clears it when the reload is done.
         /// </summary>
         private void ExcluirAsync(Guid complementoId)
         {
@@ -218,8 +222,9 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
                 .StartNew(() => { Excluir(complementoId); })
                 .ContinueWith(task =>
                               {
+                                  if (task.Exception != null) Dialog.Exception(task.Exception);
                                   PesquisarItensAsync();
-                              });
+                              }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>

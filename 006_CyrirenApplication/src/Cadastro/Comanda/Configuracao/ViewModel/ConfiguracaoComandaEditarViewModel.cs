@@ -2,8 +2,8 @@
  * Backs the slip-settings screen: at construction it resolves the validator and loads the template
  * list, then loads the single stored configuration on a background task. All edits happen on Item.
  * The up, down and remove commands act on its extra-product list, and each entry's list position
- * becomes its Ordem before a sample print. Save trims that list, then persists it through a
- * service and unit of work inside a short-lived container. Cancel simply reloads from the
+ * becomes its Ordem before a save or a sample print. Save trims that list, then persists it
+ * through a service and unit of work inside a short-lived container. Cancel simply reloads from the
  * repository, and Busy gates save and print while either background task runs.
  */
 using System;
@@ -134,9 +134,13 @@ namespace Cyriren.Application.Cadastro.Comanda.Configuracao.ViewModel
         private void ObterConfiguracaoComandaAsync()
         {
             Busy = true;
-            // Busy is cleared in a continuation with no scheduler argument, once the load has
-            // assigned Item.
-            Task.Factory.StartNew(ObterConfiguracaoComanda).ContinueWith(continuationAction => Busy = false);
+            // Busy is cleared on the UI thread once the load has assigned Item, or the load's
+            // failure is shown.
+            Task.Factory.StartNew(ObterConfiguracaoComanda).ContinueWith(continuationAction =>
+            {
+                Busy = false;
+                if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterConfiguracaoComanda()
@@ -153,8 +157,10 @@ namespace Cyriren.Application.Cadastro.Comanda.Configuracao.ViewModel
             Busy = true;
 
             // Runs on the calling thread before the background save, so the entity handed to
-            // Salvar already lacks the entries dropped by RemoverProdutosAdicionaisSemDescricao.
+            // Salvar already lacks the entries dropped by RemoverProdutosAdicionaisSemDescricao,
+            // and its extras are stored in the order shown on screen.
             Item.RemoverProdutosAdicionaisSemDescricao();
+            AtualizarOrdenacaoProdutosAdicionais();
 
 
             Task.Factory.StartNew(() =>
@@ -166,7 +172,10 @@ namespace Cyriren.Application.Cadastro.Comanda.Configuracao.ViewModel
                 // so the Busy reset and the dialog happen there.
                 Busy = false;
 
-                Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                if (completedTask.Exception == null)
+                    Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                else
+                    Dialog.Exception(completedTask.Exception);
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
@@ -251,11 +260,11 @@ namespace Cyriren.Application.Cadastro.Comanda.Configuracao.ViewModel
         }
 
         /// <summary>
-        /// With Item null, Item?.HasErrors is null and null != true is true, so only Busy disables
-        /// the command in that case.
+        /// With Item null, Item?.HasErrors is null, so the commands stay disabled until a
+        /// configuration is loaded.
         /// </summary>
-        private bool PodeSalvar() => Busy == false && Item?.HasErrors != true;
-        private bool PodeImprimir() => Busy == false && Item?.HasErrors != true;
+        private bool PodeSalvar() => Busy == false && Item?.HasErrors == false;
+        private bool PodeImprimir() => Busy == false && Item?.HasErrors == false;
 
         /// <summary>
         /// The matching Pode check keeps this off the first row, so the target is the previous

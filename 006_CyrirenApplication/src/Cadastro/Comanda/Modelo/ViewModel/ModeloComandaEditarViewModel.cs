@@ -1,9 +1,10 @@
 /*
  * Backs the slip-template editor: with no id it starts a blank template, and with an id it loads
  * that template on a background task. Save runs the template service and commits a unit of work in
- * a throwaway container, then raises OnSalvoComSucesso. Cancel raises OnCancelar, and both events
- * pass Item so the hosting screen can react. Print previews the template being edited, even if
- * unsaved, using the stored slip configuration and demo data.
+ * a throwaway container, then raises OnSalvoComSucesso on the UI thread, or shows why it failed.
+ * Cancel raises OnCancelar, and both events pass Item so the hosting screen can react. Print
+ * previews the template being edited, even if unsaved, using the stored slip configuration and
+ * demo data.
  */
 using System;
 using System.Threading.Tasks;
@@ -24,6 +25,7 @@ using SimpleInjector;
 using Cyriren.DependencyInjection;
 using Cyriren.Helpers;
 using Cyriren.Legacy.UnitOfWork;
+using Cyriren.Wpf.Dialogs;
 using Cyriren.Wpf.ViewModel;
 
 namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
@@ -118,12 +120,16 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
         private void ObterPorIdAsync(Guid id)
         {
             Busy = true;
-            // Busy is cleared in a continuation with no scheduler argument, after the load has set
-            // Item.
+            // Busy is cleared on the UI thread after the load has set Item, or the load's failure
+            // is shown.
             Task.Factory.StartNew(() =>
             {
                 ObterPorId(id);
-            }).ContinueWith(continuationAction => Busy = false);
+            }).ContinueWith(continuationAction =>
+            {
+                Busy = false;
+                if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterPorId(Guid id)
@@ -149,8 +155,11 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
                 // Runs after Salvar, so handlers receive Item as it stood when it was saved.
                 Busy = false;
 
-                OnSalvoComSucesso?.Invoke(this, Item);
-            });
+                if (completedTask.Exception == null)
+                    OnSalvoComSucesso?.Invoke(this, Item);
+                else
+                    Dialog.Exception(completedTask.Exception);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>
@@ -216,7 +225,7 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
             }
         }
 
-        private bool PodeSalvar() => Busy == false && Item?.HasErrors != true;
+        private bool PodeSalvar() => Busy == false && Item?.HasErrors == false;
         /// <summary>
         /// Cancel stays available even when there are validation errors, and it is blocked only
         /// while Busy.

@@ -98,9 +98,13 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
         public void PesquisarItensAsync()
         {
             Busy = true;
-            // Busy is lowered in the continuation, after PesquisarItens has run and assigned
-            // Itens.
-            Task.Factory.StartNew(PesquisarItens).ContinueWith(continuationAction => { return Busy = false; });
+            // Busy is lowered on the UI thread, after PesquisarItens has run and assigned Itens, or
+            // the search's failure is shown.
+            Task.Factory.StartNew(PesquisarItens).ContinueWith(continuationAction =>
+            {
+                Busy = false;
+                if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void PesquisarItens()
@@ -154,7 +158,7 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
                 };
                 // The sample carries every active add-on from the repository, not just one.
                 var complementos = repositorioComplementoComanda.Ativos();
-                var comandaModel = new ComandaModel(empresa, fraseEntity, ItemAtual, configuracao, pesagem, preco, complementos);
+                var comandaModel = new ComandaModel(empresa, fraseEntity, entity, configuracao, pesagem, preco, complementos);
 
                 var servicoComanda = container.Resolve<IServicoComanda>();
                 servicoComanda.Imprimir(comandaModel);
@@ -194,8 +198,13 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
         {
             Busy = true;
             // Busy stays raised through the delete and is raised again by PesquisarItensAsync. The
-            // list reloads after Excluir returns, and the commands stay disabled until then.
-            Task.Factory.StartNew(() => { Excluir(modeloId); }).ContinueWith(task => { PesquisarItensAsync(); });
+            // list reloads after Excluir returns, a failed delete being shown first, and the
+            // commands stay disabled until then.
+            Task.Factory.StartNew(() => { Excluir(modeloId); }).ContinueWith(task =>
+            {
+                if (task.Exception != null) Dialog.Exception(task.Exception);
+                PesquisarItensAsync();
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private static void Excluir(Guid modeloId)

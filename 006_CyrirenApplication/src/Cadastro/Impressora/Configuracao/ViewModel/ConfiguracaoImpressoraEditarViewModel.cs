@@ -151,8 +151,13 @@ namespace Cyriren.Application.Cadastro.Impressora.Configuracao.ViewModel
         private void ObterImpressoraAsync()
         {
             Busy = true;
-            // Busy is cleared when the load task ends, whether the load succeeded or threw.
-            Task.Factory.StartNew(ObterImpressora).ContinueWith(continuationAction => Busy = false);
+            // Busy is cleared when the load task ends, whether the load succeeded or threw; a
+            // failure is shown on the UI thread.
+            Task.Factory.StartNew(ObterImpressora).ContinueWith(continuationAction =>
+            {
+                Busy = false;
+                if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterImpressora()
@@ -174,7 +179,10 @@ namespace Cyriren.Application.Cadastro.Impressora.Configuracao.ViewModel
                 completedTask =>
                 {
                     Busy = false;
-                    Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                    if (completedTask.Exception == null)
+                        Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                    else
+                        Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
         private static void Salvar(ConfiguracaoImpressoraEntity item)
@@ -241,15 +249,15 @@ namespace Cyriren.Application.Cadastro.Impressora.Configuracao.ViewModel
         }
         private bool PodeSalvar()
         {
-            // Because of the != true test, a null Item does not count as having errors.
-            return Busy == false && Item?.HasErrors != true;
+            // A null Item, not loaded, counts as having errors.
+            return Busy == false && Item?.HasErrors == false;
         }
 
         private bool PodeImprimir()
         {
             // Same rule as PodeSalvar, so the validation errors that block saving also block a
             // test print.
-            return Busy == false && Item?.HasErrors != true;
+            return Busy == false && Item?.HasErrors == false;
         }
     }
 }

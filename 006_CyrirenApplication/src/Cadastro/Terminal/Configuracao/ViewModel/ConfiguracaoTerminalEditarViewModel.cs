@@ -74,8 +74,13 @@ namespace Cyriren.Application.Cadastro.Terminal.Configuracao.ViewModel
         private void ObterConfiguracaoTerminalAsync()
         {
             Busy = true;
-            // Busy is cleared when the load task ends, whether the load succeeded or threw.
-            Task.Factory.StartNew(ObterConfiguracaoTerminal).ContinueWith(continuationAction => Busy = false);
+            // Busy is cleared when the load task ends, whether the load succeeded or threw; a
+            // failure is shown on the UI thread.
+            Task.Factory.StartNew(ObterConfiguracaoTerminal).ContinueWith(continuationAction =>
+            {
+                Busy = false;
+                if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
         private void ObterConfiguracaoTerminal()
         {
@@ -92,7 +97,10 @@ namespace Cyriren.Application.Cadastro.Terminal.Configuracao.ViewModel
                 completedTask =>
                 {
                     Busy = false;
-                    Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                    if (completedTask.Exception == null)
+                        Dialog.Success("Os dados foram atualizados com sucesso!", "Sucesso!");
+                    else
+                        Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
         private static void Salvar(ConfiguracaoTerminalEntity item)

@@ -55,10 +55,14 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
         {
             Busy = true;
             // Busy is cleared in a continuation, which runs whether ObterRanking completes or
-            // throws, so the indicator is lowered either way.
+            // throws, so the indicator is lowered either way; a failure is shown.
             System.Threading.Tasks.Task.Factory
                 .StartNew(ObterRanking)
-                .ContinueWith((continuationAction) => Busy = false);
+                .ContinueWith((continuationAction) =>
+                {
+                    Busy = false;
+                    if (continuationAction.Exception != null) Cyriren.Wpf.Dialogs.Dialog.Exception(continuationAction.Exception);
+                }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void ObterRanking()

@@ -113,7 +113,11 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
             Busy = true;
             System.Threading.Tasks.Task.Factory
                 .StartNew(PesquisarItens)
-                .ContinueWith((continuationAction) => Busy = false);
+                .ContinueWith((continuationAction) =>
+                {
+                    Busy = false;
+                    if (continuationAction.Exception != null) Cyriren.Wpf.Dialogs.Dialog.Exception(continuationAction.Exception);
+                }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void PesquisarItens()
