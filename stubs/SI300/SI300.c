@@ -2,7 +2,7 @@
    Cyriren.Sweda.Sweda300 imports and appends what each is sent to the file SI300.txt in the working directory:
    the text of SI300_iImprimirTexto as it is (Sweda's tags), every other call as {function:argument}.
    Each returns 1 (done), or 0 when the file cannot be written (no communication with the printer).
-   Built by 010_CyrirenSweda/Cyriren.Sweda.csproj as libSI300.DLL.so, the name Mono probes for "SI300.DLL". */
+   Built by Cyriren.Sweda/Cyriren.Sweda.csproj as libSI300.DLL.so, the name Mono probes for "SI300.DLL". */
 #include <stdio.h>
 
 static int gravar(const char *funcao, const char *valor)
