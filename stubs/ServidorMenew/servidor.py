@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Stand-in for the Menew integration API, which cannot be reached here.
 
-Serves on 127.0.0.1:<port>, as RpcMenew (001_Dominio) calls it:
+Serves on 127.0.0.1:<port>, as RpcMenew (Dominio) calls it:
   POST /autenticar  {"Login", "Senha"}  -> 200 {"Token"} for the store's user and password, else 401
   POST /produtos    {"Token", "Store", "Comanda", "Codigo", ...} -> 200 and one JSON line (without the token)
                     appended to <arquivo> when the token was given by /autenticar, else 401
