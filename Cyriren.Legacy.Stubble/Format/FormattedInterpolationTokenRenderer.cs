@@ -45,11 +45,11 @@ namespace Cyriren.Legacy.Stubble.Format
                 val = strResult;
             }
 
-            var ftxtToRenderAsStr = ApplyFormat(val, format);
+            var formattedValue = ApplyFormat(val, format);
 
             if (!context.RenderSettings.SkipHtmlEncoding && obj.EscapeResult && val != null)
             {
-                ftxtToRenderAsStr = WebUtility.HtmlEncode(ftxtToRenderAsStr);
+                formattedValue = WebUtility.HtmlEncode(formattedValue);
             }
 
             if (obj.Indent > 0)
@@ -57,7 +57,7 @@ namespace Cyriren.Legacy.Stubble.Format
                 renderer.Write(' ', obj.Indent);
             }
 
-            renderer.Write(ftxtToRenderAsStr);
+            renderer.Write(formattedValue);
         }
 
         private string ApplyFormat(object value, string format)
@@ -104,11 +104,11 @@ namespace Cyriren.Legacy.Stubble.Format
                 val = strResult;
             }
 
-            var ftxtToRenderAsStr = ApplyFormat(val, format);
+            var formattedValue = ApplyFormat(val, format);
 
             if (!context.RenderSettings.SkipHtmlEncoding && obj.EscapeResult && val != null)
             {
-                ftxtToRenderAsStr = WebUtility.HtmlEncode(ftxtToRenderAsStr);
+                formattedValue = WebUtility.HtmlEncode(formattedValue);
             }
 
             if (obj.Indent > 0)
@@ -116,7 +116,7 @@ namespace Cyriren.Legacy.Stubble.Format
                 renderer.Write(' ', obj.Indent);
             }
 
-            renderer.Write(ftxtToRenderAsStr);
+            renderer.Write(formattedValue);
         }
     }
 }
