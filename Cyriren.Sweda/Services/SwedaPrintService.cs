@@ -1,12 +1,11 @@
 using System;
-using Cyriren.Sweda;
 using Cyriren.Legacy.PlainTextTable.Print.Enums;
 using Cyriren.Legacy.PlainTextTable.Print.Helpers;
 using Cyriren.Legacy.PlainTextTable.Print.Print;
 
 namespace Cyriren.Sweda.Services
 {
-    public class SwedaPrintService : Cyriren.Legacy.PlainTextTable.Print.Print.IPrintService
+    public class SwedaPrintService : IPrintService
     {
         private static readonly object Lock = new object();
 
