@@ -81,11 +81,9 @@ namespace Cyriren.Application.Cadastro.Aparencia.ViewModel
             {
                 var servicoParametro = container.Resolve<IServicoParametro>();
 
-                Color color = servicoParametro.ObterPorChave("aparencia-aplicacao", ConfiguracaoEmpresaModel.ConfiguracaoEmpresaAtual.CorPadrao);
-
                 // Going through the setter means that opening the screen applies the stored colour
                 // and also writes it back once.
-                CorAtual = color;
+                CorAtual = servicoParametro.ObterPorChave("aparencia-aplicacao", ConfiguracaoEmpresaModel.ConfiguracaoEmpresaAtual.CorPadrao);
             }
 
             Cores = new ObservableCollection<Color>

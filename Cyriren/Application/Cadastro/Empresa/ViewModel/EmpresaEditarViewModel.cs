@@ -158,8 +158,8 @@ namespace Cyriren.Application.Cadastro.Empresa.ViewModel
         private void ObterEmpresa()
         {
             using var container = AppContainerFactory.New();
-            var unitOfWorkPdv = container.Resolve<IRepositorioEmpresa>();
-            Item = unitOfWorkPdv.ObterEmpresa();
+            var repositorioEmpresa = container.Resolve<IRepositorioEmpresa>();
+            Item = repositorioEmpresa.ObterEmpresa();
         }
 
         private void SalvarAsync()

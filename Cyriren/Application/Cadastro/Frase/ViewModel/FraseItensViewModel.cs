@@ -233,8 +233,7 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
 
         private void ConfirmarExclusao(FraseEntity entity)
         {
-            var resposta = Dialog.Question("Deseja realmente excluir?", "Excluir");
-            if (resposta != MessageBoxResult.Yes) return;
+            if (Dialog.Question("Deseja realmente excluir?", "Excluir") != MessageBoxResult.Yes) return;
 
             // Deletion starts only after a Yes answer.
             ExcluirAsync(entity.Id);

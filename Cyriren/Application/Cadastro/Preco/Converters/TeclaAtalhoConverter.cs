@@ -14,16 +14,7 @@ namespace Cyriren.Application.Cadastro.Preco.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            Key key;
-            if (value is Key)
-            {
-                key = (Key)value;
-            }
-            else
-            {
-                return value;
-            }
-            return key.KeyDescription();
+            return value is Key key ? key.KeyDescription() : value;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

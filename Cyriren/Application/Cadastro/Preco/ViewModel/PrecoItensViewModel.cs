@@ -231,13 +231,12 @@ namespace Cyriren.Application.Cadastro.Preco.ViewModel
                 var content = Legacy.Stubble.Helpers.StubbleHelper.Parse(Relatorios.ListaPrecos, printModel);
                 // Port and line widths for small, medium and large fonts come from the printer
                 // configuration.
-                var enc = new Legacy.PlainTextTable.Print.Print.PrintOptions(configuracaoImpressora.PortName,
+                var printOptions = new Legacy.PlainTextTable.Print.Print.PrintOptions(configuracaoImpressora.PortName,
                     configuracaoImpressora.QuantidadeCaracteresFontePequena,
                     configuracaoImpressora.QuantidadeCaracteresFonteMedia,
                     configuracaoImpressora.QuantidadeCaracteresFonteGrande);
                 // The barcode model comes from the comanda configuration, not from the printer's.
-                var barCodeType = configuracaoComanda.ModeloCodigo;
-                var printCollection = new Legacy.PlainTextTable.Print.Print.PrintCollection(enc, content, barCodeType);
+                var printCollection = new Legacy.PlainTextTable.Print.Print.PrintCollection(printOptions, content, configuracaoComanda.ModeloCodigo);
                 // The print service is chosen by printer model and communication type.
                 var printer = factory.PrintService(configuracaoImpressora.ModeloImpressora, configuracaoImpressora.TipoComunicacaoImpressora);
 

@@ -14,8 +14,7 @@ namespace Cyriren.Application.Integracoes.Menew.View
     {
         public ConfiguracaoMenewEditarView()
         {
-            var viewModel = new ConfiguracaoMenewEditarViewModel();
-            DataContext = viewModel;
+            DataContext = new ConfiguracaoMenewEditarViewModel();
             InitializeComponent();
         }
     }

@@ -101,8 +101,7 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var repositorio =
-                    ContainerHelper.Resolve<IRepositorioConfiguracaoMenew>(container);
+                var repositorio = container.Resolve<IRepositorioConfiguracaoMenew>();
 
                 Item = repositorio.ObterConfiguracaoMenew();
             }
@@ -130,15 +129,12 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var servico =
-                    ContainerHelper.Resolve<IServicoConfiguracaoMenew>(container);
+                var servico = container.Resolve<IServicoConfiguracaoMenew>();
                 servico.Salvar(item);
 
                 // Commit is resolved from the same container and runs after servico.Salvar, so the
                 // item has passed through the service before anything is committed.
-                var commit =
-                    ContainerHelper.Resolve<Legacy.UnitOfWork.IUnitOfWork>(container);
-                commit.Commit();
+                container.Resolve<Legacy.UnitOfWork.IUnitOfWork>().Commit();
             }
         }
 
@@ -148,8 +144,7 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
             {
                 using (var container = AppContainerFactory.New())
                 {
-                    var rpc =
-                        ContainerHelper.Resolve<IRpcMenew>(container);
+                    var rpc = container.Resolve<IRpcMenew>();
 
                     // The credentials come from the current Item, so values still being edited are
                     // the ones tested.
@@ -171,16 +166,14 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
             {
                 using (var container = AppContainerFactory.New())
                 {
-                    var rpc =
-                        ContainerHelper.Resolve<IRpcMenew>(container);
+                    var rpc = container.Resolve<IRpcMenew>();
 
                     var loginCommand = new LoginCommand(Item);
                     // Authentication comes first because its response is passed into
                     // AdicionarProdutoCommand.
                     var response = rpc.Autenticar(loginCommand);
 
-                    var repositorioDePrecos =
-                        ContainerHelper.Resolve<Dominio.Cadastro.Preco.Repositorios.IRepositorioPreco>(container);
+                    var repositorioDePrecos = container.Resolve<Dominio.Cadastro.Preco.Repositorios.IRepositorioPreco>();
 
                     var precoPadrao = repositorioDePrecos.ObterPrecoPadrao();
                     // Without a code the test stops here, before anything is sent to the service.
@@ -193,8 +186,7 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
                         return;
                     }
 
-                    // A fixed sample weighing for tab 15: decimal(243, 0, 0, false, 3) is 243 with
-                    // scale 3, which is 0.243 for both quantity and measured weight.
+                    // A fixed sample weighing for tab 15: 0.243 for both quantity and measured weight.
                     var pesagem =
                         new Dominio.Operacional.Pesagem.Entidades.PesagemEntity()
                         {
@@ -202,8 +194,8 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
                             Numero = 15,
                             Descricao = precoPadrao.Titulo,
                             ValorUnitario = precoPadrao.PrecoComum,
-                            Quantidade = new decimal(243, 0, 0, false, 3),
-                            PesoAferido = new decimal(243, 0, 0, false, 3)
+                            Quantidade = 0.243m,
+                            PesoAferido = 0.243m
                         };
 
                     var adicionarProdutoCommand =

@@ -200,9 +200,7 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
         /// </summary>
         private void ConfirmarExclusao(ComplementoComandaEntity entity)
         {
-            var messageBoxResult = Dialog.Question("Deseja realmente excluir?", "Excluir");
-
-            if (messageBoxResult != System.Windows.MessageBoxResult.Yes)
+            if (Dialog.Question("Deseja realmente excluir?", "Excluir") != System.Windows.MessageBoxResult.Yes)
             {
                 return;
             }

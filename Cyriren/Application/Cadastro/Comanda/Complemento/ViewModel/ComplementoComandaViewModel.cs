@@ -48,11 +48,9 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
 
         private void ItensViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            var propertyName = e.PropertyName;
-
             // Only changes to ItemAtual matter here; every other property change from the list is
             // ignored.
-            if (propertyName != "ItemAtual")
+            if (e.PropertyName != "ItemAtual")
             {
                 return;
             }

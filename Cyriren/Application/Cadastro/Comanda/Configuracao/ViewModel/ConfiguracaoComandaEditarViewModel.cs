@@ -198,8 +198,8 @@ namespace Cyriren.Application.Cadastro.Comanda.Configuracao.ViewModel
                 var repositorioFrase = container.Resolve<IRepositorioFrase>();
                 var frase = repositorioFrase.ObterFraseAleatoria();
 
-                var repositorioRrecoPadrao = container.Resolve<IRepositorioPreco>();
-                var preco = repositorioRrecoPadrao.ObterPrecoPadrao();
+                var repositorioPreco = container.Resolve<IRepositorioPreco>();
+                var preco = repositorioPreco.ObterPrecoPadrao();
 
                 // Fixed demo weighing: Numero 5, with quantity and measured weight both 0.243,
                 // described and priced from the default price's code, title and common value.
@@ -215,12 +215,12 @@ namespace Cyriren.Application.Cadastro.Comanda.Configuracao.ViewModel
 
                 // First throws InvalidOperationException if no loaded template has Item's
                 // ModeloComandaId.
-                var menuComanda = Modelos.First(f => f.Id == Item.ModeloComandaId);
+                var modeloComanda = Modelos.First(f => f.Id == Item.ModeloComandaId);
 
                 var repositorioComplemento = container.Resolve<IRepositorioComplementoComanda>();
                 var complementosComanda = repositorioComplemento.Ativos();
 
-                var comandaModel = new ComandaModel(empresa, frase, menuComanda, Item, itemPesagem, preco, complementosComanda);
+                var comandaModel = new ComandaModel(empresa, frase, modeloComanda, Item, itemPesagem, preco, complementosComanda);
 
                 var servicoComanda = container.Resolve<IServicoComanda>();
                 servicoComanda.Imprimir(comandaModel);

@@ -136,10 +136,10 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var respostiroModeloComanda = container.Resolve<IRepositorioModeloComanda>();
+                var repositorioModeloComanda = container.Resolve<IRepositorioModeloComanda>();
                 // Assigned from the background thread through the setter, which attaches the
                 // validator and raises PropertyChanged.
-                Item = respostiroModeloComanda.ObterPorId(id);
+                Item = repositorioModeloComanda.ObterPorId(id);
             }
         }
 
@@ -198,8 +198,8 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
                 var repositorioConfiguracaoComanda = container.Resolve<IRepositorioConfiguracaoComanda>();
                 var configuracaoComanda =  repositorioConfiguracaoComanda.ObterConfiguracaoComanda();
 
-                var repositorioRrecoPadrao = container.Resolve<IRepositorioPreco>();
-                var preco = repositorioRrecoPadrao.ObterPrecoPadrao();
+                var repositorioPreco = container.Resolve<IRepositorioPreco>();
+                var preco = repositorioPreco.ObterPrecoPadrao();
 
                 // Demo weighing: Numero 1, with quantity and measured weight both 0.2, described
                 // and priced from the default price.

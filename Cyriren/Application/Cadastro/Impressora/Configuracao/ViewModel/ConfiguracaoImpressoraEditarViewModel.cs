@@ -228,11 +228,11 @@ namespace Cyriren.Application.Cadastro.Impressora.Configuracao.ViewModel
             // The service is chosen by model and communication type; the options carry the port
             // and the three counts, whether set by the model handler or typed in.
             var service = container.Resolve<IPrintServiceFactory>().PrintService(Item.ModeloImpressora, Item.TipoComunicacaoImpressora);
-            var command = new PrintOptions(Item.PortName, Item.QuantidadeCaracteresFontePequena, Item.QuantidadeCaracteresFonteMedia, Item.QuantidadeCaracteresFonteGrande);
+            var printOptions = new PrintOptions(Item.PortName, Item.QuantidadeCaracteresFontePequena, Item.QuantidadeCaracteresFonteMedia, Item.QuantidadeCaracteresFonteGrande);
             // Prints the test template from the domain resources with ModeloCodigo from the stored
             // comanda configuration; the last argument is null.
             var collection =
-                new PrintCollection(command, Dominio.Resources.ModelosComanda.TesteImpressao, configuracaoComanda.ModeloCodigo, null);
+                new PrintCollection(printOptions, Dominio.Resources.ModelosComanda.TesteImpressao, configuracaoComanda.ModeloCodigo, null);
             service.Print(collection);
             // The cut is a separate call after printing, made only when the entity's cut flag is
             // set.
