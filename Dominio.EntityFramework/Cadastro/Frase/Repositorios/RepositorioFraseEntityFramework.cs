@@ -54,15 +54,15 @@ namespace Dominio.EntityFramework.Cadastro.Frase.Repositorios
 
         public void Salvar(FraseEntity entity)
         {
-            var handler = _appDbContext.Frases.Find(entity.Id);
+            var entityDb = _appDbContext.Frases.Find(entity.Id);
 
-            if (handler == null)
+            if (entityDb == null)
             {
                 _appDbContext.Frases.Add(entity);
             }
             else
             {
-                _appDbContext.Entry(handler).CurrentValues.SetValues(entity);
+                _appDbContext.Entry(entityDb).CurrentValues.SetValues(entity);
             }
         }
 

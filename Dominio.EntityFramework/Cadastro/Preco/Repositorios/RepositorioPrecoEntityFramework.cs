@@ -73,7 +73,7 @@ namespace Dominio.EntityFramework.Cadastro.Preco.Repositorios
 
             if (entity.Padrao)
             {
-                DefiniarPrecoComoPadrao(entity.Id);
+                DefinirPrecoComoPadrao(entity.Id);
             }
         }
 
@@ -86,7 +86,7 @@ namespace Dominio.EntityFramework.Cadastro.Preco.Repositorios
             }
         }
 
-        void DefiniarPrecoComoPadrao(Guid precoId)
+        void DefinirPrecoComoPadrao(Guid precoId)
         {
             foreach (var preco in _appDbContext.Precos)
             {

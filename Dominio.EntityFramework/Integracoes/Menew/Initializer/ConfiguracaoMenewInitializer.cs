@@ -14,8 +14,7 @@ namespace Dominio.EntityFramework.Integracoes.Menew.Initializer
                 return;
             }
             
-            var configuracaoPadrao = ConfiguracaoMenewEntity.Default;
-            context.ConfiguracaoMenew.Add(configuracaoPadrao);
+            context.ConfiguracaoMenew.Add(ConfiguracaoMenewEntity.Default);
         }
     }
 }

@@ -18,30 +18,27 @@ namespace Dominio.EntityFramework.Cadastro.Comanda.Complemento.Repositorios
 
         public ComplementoComandaEntity ObterPorId(Guid id)
         {
-            var comanda = _appDbContext.ComplementoComanda
-                                       .FirstOrDefault(f => (f.Id == id));
-            return comanda;
+            return _appDbContext.ComplementoComanda
+                                .FirstOrDefault(f => f.Id == id);
         }
 
         public List<ComplementoComandaEntity> ObterLista()
         {
-            var comandas = _appDbContext.ComplementoComanda
-                                        .AsQueryable()
-                                        .OrderBy(o => o.Ordem)
-                                        .ThenBy(o => o.Titulo.ToLower())
-                                        .ToList();
-            return comandas;
+            return _appDbContext.ComplementoComanda
+                                .AsQueryable()
+                                .OrderBy(o => o.Ordem)
+                                .ThenBy(o => o.Titulo.ToLower())
+                                .ToList();
         }
 
         public List<ComplementoComandaEntity> Ativos()
         {
-            var comandas = _appDbContext.ComplementoComanda
-                                        .AsQueryable()
-                                        .Where(w => w.Ativo)
-                                        .OrderBy(o => o.Ordem)
-                                        .ThenBy(o => o.Titulo.ToLower())
-                                        .ToList();
-            return comandas;
+            return _appDbContext.ComplementoComanda
+                                .AsQueryable()
+                                .Where(w => w.Ativo)
+                                .OrderBy(o => o.Ordem)
+                                .ThenBy(o => o.Titulo.ToLower())
+                                .ToList();
         }
 
         public void Salvar(ComplementoComandaEntity entity)

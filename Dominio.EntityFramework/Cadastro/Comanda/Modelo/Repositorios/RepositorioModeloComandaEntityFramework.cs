@@ -18,18 +18,16 @@ namespace Dominio.EntityFramework.Cadastro.Comanda.Modelo.Repositorios
 
         public ModeloComandaEntity ObterPorId(Guid id)
         {
-            var comanda = _appDbContext.ModelosComandas
-                                       .FirstOrDefault(f => (f.Id == id));
-            return comanda;
+            return _appDbContext.ModelosComandas
+                                .FirstOrDefault(f => f.Id == id);
         }
 
         public List<ModeloComandaEntity> ObterLista()
         {
-            var comandas = _appDbContext.ModelosComandas
-                                        .AsQueryable()
-                                        .OrderBy(o => o.Titulo.ToLower())
-                                        .ToList();
-            return comandas;
+            return _appDbContext.ModelosComandas
+                                .AsQueryable()
+                                .OrderBy(o => o.Titulo.ToLower())
+                                .ToList();
         }
 
         public void Salvar(ModeloComandaEntity entity)
