@@ -1,6 +1,5 @@
 /*
- * Resolves a service from a scope opened by AppContainerFactory.New(), as container.Resolve<T>() or
- * ContainerHelper.Resolve<T>(container).
+ * Resolves a service from a scope opened by AppContainerFactory.New(), as container.Resolve<T>().
  */
 namespace Cyriren.Helpers
 {

@@ -113,7 +113,7 @@ namespace Cyriren.Windows
                 if (DateTime.Now.AddDays(1) > dataUltimaPesagem)
                     return;
                 
-                MessageBox.Show($"Por favor, verifique a data e hora do computador e inicie o sistema novamente.", "Problema ao validar a data do sistema", MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show("Por favor, verifique a data e hora do computador e inicie o sistema novamente.", "Problema ao validar a data do sistema", MessageBoxButton.OK, MessageBoxImage.Error);
                 Application.Current.Shutdown();
             }
         }

@@ -63,17 +63,17 @@ namespace Cyriren.Application.PermissaoAcesso.ViewModel
             Busy = true;
             Task.Factory
                 .StartNew(ObterPermissaoAcesso)
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                 {
                     Busy = false;
-                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                    if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
         private void ObterPermissaoAcesso()
         {
             using (var container = AppContainerFactory.New())
             {
-                var repositorio = ContainerHelper.Resolve<IRepositorioPermissaoAcesso>(container);
+                var repositorio = container.Resolve<IRepositorioPermissaoAcesso>();
                 // With no stored record, an empty model with a default Id is shown for editing.
                 Item = repositorio.ObterPermissaoAcesso() ?? new PermissaoAcessoModel();
             }
@@ -116,11 +116,11 @@ namespace Cyriren.Application.PermissaoAcesso.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var repositorio = ContainerHelper.Resolve<IServicoPermissaoAcesso>(container);
-                repositorio.Salvar(item);
+                var servico = container.Resolve<IServicoPermissaoAcesso>();
+                servico.Salvar(item);
 
                 // Commit runs after the service's Salvar and comes from the same container scope.
-                var unitOfWork = ContainerHelper.Resolve<IUnitOfWork>(container);
+                var unitOfWork = container.Resolve<IUnitOfWork>();
                 unitOfWork.Commit();
             }
         }

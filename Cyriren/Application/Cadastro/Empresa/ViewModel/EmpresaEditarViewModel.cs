@@ -113,11 +113,11 @@ namespace Cyriren.Application.Cadastro.Empresa.ViewModel
             // The continuation runs on the synchronization context captured here, so the view's
             // handler can move keyboard focus.
             Task.Factory.StartNew(() => BuscarCep(cep))
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                               {
                                   // True means an address was found and copied. False does
                                   // nothing, and focus stays where it was.
-                                  if (continuationAction.Result)
+                                  if (completedTask.Result)
                                   {
                                       CepLocalizadoComSucessoEvent?.Invoke(this, null);
                                   }
@@ -148,10 +148,10 @@ namespace Cyriren.Application.Cadastro.Empresa.ViewModel
             Busy = true;
             // Busy goes back to false whether or not the load succeeded; a failure is shown.
             Task.Factory.StartNew(ObterEmpresa)
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                               {
                                   Busy = false;
-                                  if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                                  if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
                               }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

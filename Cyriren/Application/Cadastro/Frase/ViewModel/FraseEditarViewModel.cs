@@ -91,10 +91,10 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
             // ContinueWith runs however the task ends, so Busy is cleared even when the lookup
             // fails, and the failure is shown on the UI thread.
             Task.Factory.StartNew(() => { ObterPorId(id); })
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                 {
                     Busy = false;
-                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                    if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

@@ -98,14 +98,14 @@ namespace Cyriren.Application.Cadastro.Frase.ViewModel
             // shows its list or its failure.
             var pesquisa = ++_pesquisa;
             Task.Factory.StartNew(PesquisarItens)
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                 {
                     if (pesquisa != _pesquisa) return;
                     Busy = false;
-                    if (continuationAction.Exception == null)
-                        Itens = continuationAction.Result;
+                    if (completedTask.Exception == null)
+                        Itens = completedTask.Result;
                     else
-                        Dialog.Exception(continuationAction.Exception);
+                        Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

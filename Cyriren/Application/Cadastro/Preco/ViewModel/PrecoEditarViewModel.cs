@@ -132,10 +132,10 @@ namespace Cyriren.Application.Cadastro.Preco.ViewModel
             // ObterPorId assigns Item from the worker task. The continuation clears Busy whether
             // the load finished normally or threw, and shows the failure.
             Task.Factory.StartNew(() => ObterPorId(id))
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                 {
                     Busy = false;
-                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                    if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

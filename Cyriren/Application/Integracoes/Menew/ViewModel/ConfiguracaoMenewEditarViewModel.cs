@@ -90,10 +90,10 @@ namespace Cyriren.Application.Integracoes.Menew.ViewModel
             // shows a failed load.
             Task.Factory
                 .StartNew(ObterConfiguracaoMenew)
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                 {
                     Busy = false;
-                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                    if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

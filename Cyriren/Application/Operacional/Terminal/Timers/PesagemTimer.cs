@@ -11,6 +11,7 @@ using System.Timers;
 using Dominio.Cadastro.Balanca.Afericao.Models;
 using Dominio.Cadastro.Balanca.Afericao.Servicos;
 using Dominio.Cadastro.Balanca.Configuracao.Entidades;
+using Dominio.Cadastro.Balanca.Configuracao.Enum;
 using Cyriren.Application.Operacional.Terminal.Model;
 using Cyriren.Log;
 
@@ -51,8 +52,6 @@ namespace Cyriren.Application.Operacional.Terminal.Timers
         public event EventHandler<AfericaoModel> QuandoPesagemForZero;
         public event EventHandler<AfericaoModel> QuandoEstiverEstabilizando;
         public event EventHandler<AfericaoModel> QuandoPesoEstiverEstabilizado;
-
-        private const int ModeloBalancaSemInstabilidade = 400300;
 
         /// <summary>
         /// Static, so every PesagemTimer in the process serializes its port open-and-read, not only
@@ -100,7 +99,7 @@ namespace Cyriren.Application.Operacional.Terminal.Timers
 
             // For this one scale model, an unstable flag after stabilization is ignored rather
             // than treated as the plate moving.
-            if (_estabilizado && afericao.Instavel && (int)_configuracao.ModeloBalanca == ModeloBalancaSemInstabilidade)
+            if (_estabilizado && afericao.Instavel && _configuracao.ModeloBalanca == ModeloBalanca.UpxAcqua15)
             {
                 return;
             }

@@ -221,7 +221,7 @@ namespace Cyriren.Application.Operacional.Terminal.ViewModel {
                 var audio = _configuracaoTerminal.AudioPesagemCustomizado;
                 // Custom audio is tried only when enabled and non-empty; a missing clip or a
                 // failed playback falls back to the default voice audio.
-                if (audio != null && audio.Length > 0 && TentarReproduzirAudioCustomizado(_configuracaoTerminal.AudioPesagemCustomizado))
+                if (audio != null && audio.Length > 0 && TentarReproduzirAudioCustomizado(audio))
                     return;
             }
 
@@ -231,7 +231,7 @@ namespace Cyriren.Application.Operacional.Terminal.ViewModel {
         private void ReproduzirAudioFinal() {
             if (_configuracaoTerminal.UsarAudioFinalCustomizado) {
                 var audio = _configuracaoTerminal.AudioFinalCustomizado;
-                if (audio != null && audio.Length > 0 && TentarReproduzirAudioCustomizado(_configuracaoTerminal.AudioFinalCustomizado))
+                if (audio != null && audio.Length > 0 && TentarReproduzirAudioCustomizado(audio))
                     return;
             }
 
@@ -395,8 +395,8 @@ namespace Cyriren.Application.Operacional.Terminal.ViewModel {
             var repoFrase = container.Resolve<IRepositorioFrase>();
             _frases = repoFrase.ObterLista(true);
 
-            var respoConfigComanda = container.Resolve<IRepositorioConfiguracaoComanda>();
-            _configuracaoComanda = respoConfigComanda.ObterConfiguracaoComanda();
+            var repoConfigComanda = container.Resolve<IRepositorioConfiguracaoComanda>();
+            _configuracaoComanda = repoConfigComanda.ObterConfiguracaoComanda();
 
             var repo = container.Resolve<IRepositorioComplementoComanda>();
             _complementos = repo.Ativos();

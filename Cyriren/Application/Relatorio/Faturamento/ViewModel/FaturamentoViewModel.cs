@@ -233,10 +233,10 @@ namespace Cyriren.Application.Relatorio.Faturamento.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var repoDre = container.Resolve<IRepositorioFaturamento>();
+                var repoFaturamento = container.Resolve<IRepositorioFaturamento>();
                 // The returned list goes through the Itens setter, which notifies the view and
                 // refreshes the charts before the container is disposed.
-                Itens = repoDre.ObterFaturamento(Filtro);
+                Itens = repoFaturamento.ObterFaturamento(Filtro);
             }
         }
     }

@@ -25,13 +25,11 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.Builders
 
             // Values and Labels come from the same list in the same order, so point i matches
             // label i; an empty list gives an empty chart, and a null list throws in Select.
-            var dataModel = new ChartDataModel
+            return new ChartDataModel
             {
                 Labels = pesagens.Select(pesagem => pesagem.DiaSemanario.DayName()).ToList(),
                 SeriesCollection = new SeriesCollection { series }
             };
-
-            return dataModel;
         }
 
         public static ChartDataModel FaturamentoTotal(IEnumerable<FluxoPesagensPorDiaSemanaModel> pesagens)
@@ -50,12 +48,10 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.Builders
             foreach (var item in series)
                 seriesCollection.Add(item);
 
-            var dataModel = new ChartDataModel()
+            return new ChartDataModel()
             {
                 SeriesCollection = seriesCollection
             };
-
-            return dataModel;
         }
     }
 }

@@ -22,13 +22,11 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.Builders
                 Values = new ChartValues<int>(pesagens.Select(pesagem => pesagem.QuantidadeMediaComandasEmitidas))
             };
 
-            var dataModel = new ChartDataModel
+            return new ChartDataModel
             {
                 Labels = pesagens.Select(pesagem => TimeSpan.FromHours(pesagem.Horario).ToString(@"hh\:mm")).ToList(),
                 SeriesCollection = new SeriesCollection { series }
             };
-
-            return dataModel;
         }
 
         public static ChartDataModel FaturamentoTotal(IEnumerable<FluxoPesagensPorHoraModel> pesagens)
@@ -47,12 +45,10 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.Builders
             foreach (var item in series)
                 seriesCollection.Add(item);
 
-            var dataModel = new ChartDataModel()
+            return new ChartDataModel()
             {
                 SeriesCollection = seriesCollection
             };
-
-            return dataModel;
         }
     }
 }

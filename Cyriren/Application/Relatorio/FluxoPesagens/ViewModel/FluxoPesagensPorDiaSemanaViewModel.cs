@@ -123,10 +123,8 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.ViewModel
                 Filter = "Excel Files|*.xlsx"
             };
 
-            var showDialog = dialog.ShowDialog();
-
             // Anything other than true, including a cancelled dialog, returns without writing.
-            if (showDialog != true) return;
+            if (dialog.ShowDialog() != true) return;
 
             var excel = FluxoPesagensPorDiaSemanaExcel.ToExcel(Itens);
             // Any existing file at the chosen path is replaced, and the file is then opened with
@@ -139,18 +137,18 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var repositorioConfiguracaoImpressora = ContainerHelper.Resolve<IRepositorioConfiguracaoImpressora>(container);
+                var repositorioConfiguracaoImpressora = container.Resolve<IRepositorioConfiguracaoImpressora>();
                 // The printer settings give the port, the character counts per font size, the
                 // model and communication type that pick the print service, and the cut option.
                 var impressora = repositorioConfiguracaoImpressora.ObterConfiguracaoImpressora();
 
-                var repositorioConfiguracaoComanda = ContainerHelper.Resolve<IRepositorioConfiguracaoComanda>(container);
+                var repositorioConfiguracaoComanda = container.Resolve<IRepositorioConfiguracaoComanda>();
                 var configuracaoComanda = repositorioConfiguracaoComanda.ObterConfiguracaoComanda();
 
                 // The generic print model carries the period and the weekday rows into the
                 // weighing-flow template.
                 var model = new FluxoPesagemPrintModel<FluxoPesagensPorDiaSemanaModel>(Filtro.Inicio, Filtro.Fim, Itens);
-                var printModel = StubbleHelper.Parse(Dominio.Resources.Relatorios.RelatorioFluxoPesagem, model);
+                var printText = StubbleHelper.Parse(Dominio.Resources.Relatorios.RelatorioFluxoPesagem, model);
 
                 var printOptions = new PrintOptions
                 (
@@ -161,9 +159,9 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.ViewModel
                 );
 
                 var barCodeType = configuracaoComanda.ModeloCodigo;
-                var printCollection = new PrintCollection(printOptions, printModel, barCodeType, null);
+                var printCollection = new PrintCollection(printOptions, printText, barCodeType);
 
-                var serviceFactory = ContainerHelper.Resolve<IPrintServiceFactory>(container);
+                var serviceFactory = container.Resolve<IPrintServiceFactory>();
                 var printService = serviceFactory.PrintService(impressora.ModeloImpressora, impressora.TipoComunicacaoImpressora);
                 printService.Print(printCollection);
 
@@ -192,7 +190,7 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var repositorio = ContainerHelper.Resolve<IRepositorioFluxoPesagens>(container);
+                var repositorio = container.Resolve<IRepositorioFluxoPesagens>();
                 Itens = repositorio.ObterFluxoPesagensPorDiaSemana(Filtro);
             }
         }

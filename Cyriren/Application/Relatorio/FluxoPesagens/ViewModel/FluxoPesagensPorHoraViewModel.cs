@@ -215,8 +215,8 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var repoDre = container.Resolve<IRepositorioFluxoPesagens>();
-                Itens = repoDre.ObterFluxoPesagensPorHora(Filtro);
+                var repoFluxoPesagens = container.Resolve<IRepositorioFluxoPesagens>();
+                Itens = repoFluxoPesagens.ObterFluxoPesagensPorHora(Filtro);
             }
         }
     }

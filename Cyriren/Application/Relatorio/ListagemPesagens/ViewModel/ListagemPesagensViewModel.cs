@@ -119,11 +119,9 @@ namespace Cyriren.Application.Relatorio.ListagemPesagens.ViewModel
                 Filter = "Excel Files|*.xlsx"
             };
 
-            var showDialog = dialog.ShowDialog();
-
             // ShowDialog returns a nullable bool, and anything other than true, including a
             // cancelled dialog, leaves without writing.
-            if (showDialog != true) return;
+            if (dialog.ShowDialog() != true) return;
 
             var excel = ListagemPesagensExcel.ToExcel(Itens);
             // WriteAllBytes replaces any existing file at that path. The file is then opened by
@@ -137,19 +135,19 @@ namespace Cyriren.Application.Relatorio.ListagemPesagens.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var repositorioConfiguracaoImpressora = ContainerHelper.Resolve<IRepositorioConfiguracaoImpressora>(container);
+                var repositorioConfiguracaoImpressora = container.Resolve<IRepositorioConfiguracaoImpressora>();
                 // The printer settings supply the port, the per-line character counts for the
                 // three font sizes, the model and communication type that choose the print
                 // service, and whether to cut the paper.
                 var impressora = repositorioConfiguracaoImpressora.ObterConfiguracaoImpressora();
 
-                var repositorioConfiguracaoComanda = ContainerHelper.Resolve<IRepositorioConfiguracaoComanda>(container);
+                var repositorioConfiguracaoComanda = container.Resolve<IRepositorioConfiguracaoComanda>();
                 var configuracaoComanda = repositorioConfiguracaoComanda.ObterConfiguracaoComanda();
 
                 var model = new ListagemPesagensPrintModel(Filtro.Inicio, Filtro.Fim, Itens);
                 // The weighing-list template is rendered with the filter period and the listed
                 // items into the text that goes to the printer.
-                var printModel = StubbleHelper.Parse(Dominio.Resources.Relatorios.RelatorioListagemPesagens, model);
+                var printText = StubbleHelper.Parse(Dominio.Resources.Relatorios.RelatorioListagemPesagens, model);
 
                 var printOptions = new PrintOptions
                 (
@@ -162,9 +160,9 @@ namespace Cyriren.Application.Relatorio.ListagemPesagens.ViewModel
                 // The barcode type comes from the comanda configuration, not from the printer
                 // settings.
                 var barCodeType = configuracaoComanda.ModeloCodigo;
-                var printCollection = new PrintCollection(printOptions, printModel, barCodeType, null);
+                var printCollection = new PrintCollection(printOptions, printText, barCodeType);
 
-                var serviceFactory = ContainerHelper.Resolve<IPrintServiceFactory>(container);
+                var serviceFactory = container.Resolve<IPrintServiceFactory>();
                 var printService = serviceFactory.PrintService(impressora.ModeloImpressora, impressora.TipoComunicacaoImpressora);
                 printService.Print(printCollection);
 
@@ -181,12 +179,12 @@ namespace Cyriren.Application.Relatorio.ListagemPesagens.ViewModel
             Task
                 .Factory
                 .StartNew(PesquisarItens)
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                 {
                     // ContinueWith without options runs whether the search finished or threw, so
                     // Busy is cleared in both cases, and a failure is shown.
                     Busy = false;
-                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                    if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
         private void Limpar()
@@ -200,7 +198,7 @@ namespace Cyriren.Application.Relatorio.ListagemPesagens.ViewModel
         {
             using (var container = AppContainerFactory.New())
             {
-                var repositorio = ContainerHelper.Resolve<IRepositorioListagemPesagens>(container);
+                var repositorio = container.Resolve<IRepositorioListagemPesagens>();
                 Itens = repositorio.ObterPesagens(Filtro);
             }
         }
@@ -211,12 +209,12 @@ namespace Cyriren.Application.Relatorio.ListagemPesagens.ViewModel
 
             using (var container = AppContainerFactory.New())
             {
-                var repositorioPesagem = ContainerHelper.Resolve<IRepositorioPesagem>(container);
+                var repositorioPesagem = container.Resolve<IRepositorioPesagem>();
                 // Deletes by the selected row's Id and commits in one container scope, then
                 // re-queries so the removed row leaves the list.
                 repositorioPesagem.Excluir(ItemAtual.Id);
 
-                var unitOfWork = ContainerHelper.Resolve<IUnitOfWork>(container);
+                var unitOfWork = container.Resolve<IUnitOfWork>();
                 unitOfWork.Commit();
             }
 
@@ -229,8 +227,8 @@ namespace Cyriren.Application.Relatorio.ListagemPesagens.ViewModel
 
             using (var container = AppContainerFactory.New())
             {
-                var repositorioPesagem = ContainerHelper.Resolve<IRepositorioPesagem>(container);
-                var unitOfWork = ContainerHelper.Resolve<IUnitOfWork>(container);
+                var repositorioPesagem = container.Resolve<IRepositorioPesagem>();
+                var unitOfWork = container.Resolve<IUnitOfWork>();
 
                 // Only the currently listed Ids are deleted, grouped by Chunk(100) with a commit
                 // after each group. For example, 250 listed weighings give groups of 100, 100 and

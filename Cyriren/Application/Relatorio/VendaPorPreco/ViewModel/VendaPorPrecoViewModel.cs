@@ -96,23 +96,22 @@ namespace Cyriren.Application.Relatorio.VendaPorPreco.ViewModel {
         }
 
         private void Exportar() {
-            var window = new SaveFileDialog {
+            var dialog = new SaveFileDialog {
                 FileName = "vendas-por-preco.xlsx",
                 Filter = "Excel Files|*.xlsx",
             };
 
             // A cancelled dialog (false or null result) leaves without writing anything.
-            var result = window.ShowDialog();
-            if (!result.GetValueOrDefault())
+            if (dialog.ShowDialog() != true)
                 return;
 
             // The workbook is built as a byte array and written in one call, replacing any
             // existing file of that name.
-            var model = VendaPorPrecoExcel.ToExcel(Itens);
-            File.WriteAllBytes(window.FileName, model);
+            var excel = VendaPorPrecoExcel.ToExcel(Itens);
+            File.WriteAllBytes(dialog.FileName, excel);
 
             // Opens the saved file with the program the system associates with .xlsx.
-            Process.Start(window.FileName);
+            Process.Start(dialog.FileName);
         }
 
         /// <summary>

@@ -70,12 +70,12 @@ namespace Cyriren.Application.Cadastro.Balanca.Configuracao.ViewModel
             Task
                 .Factory
                 .StartNew(ObterBalanca)
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                               {
                                   Busy = false;
 
-                                  if (continuationAction.Exception != null)
-                                      Dialog.Exception(continuationAction.Exception);
+                                  if (completedTask.Exception != null)
+                                      Dialog.Exception(completedTask.Exception);
                               },
                               TaskScheduler.FromCurrentSynchronizationContext());
         }

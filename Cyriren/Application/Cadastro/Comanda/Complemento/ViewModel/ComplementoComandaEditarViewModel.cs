@@ -93,10 +93,10 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
             // Until the load completes, Item is null and Busy is true, so Salvar and Cancelar stay
             // disabled.
             Task.Factory.StartNew(() => { ObterPorId(id); })
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                 {
                     Busy = false;
-                    if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                    if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

@@ -109,10 +109,10 @@ namespace Cyriren.Application.Cadastro.Comanda.Complemento.ViewModel
 
             Task.Factory
                 .StartNew(PesquisarItens)
-                .ContinueWith(continuationAction =>
+                .ContinueWith(completedTask =>
                               {
                                   Busy = false;
-                                  if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                                  if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
                               }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

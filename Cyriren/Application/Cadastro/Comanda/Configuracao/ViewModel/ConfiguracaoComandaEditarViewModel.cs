@@ -136,10 +136,10 @@ namespace Cyriren.Application.Cadastro.Comanda.Configuracao.ViewModel
             Busy = true;
             // Busy is cleared on the UI thread once the load has assigned Item, or the load's
             // failure is shown.
-            Task.Factory.StartNew(ObterConfiguracaoComanda).ContinueWith(continuationAction =>
+            Task.Factory.StartNew(ObterConfiguracaoComanda).ContinueWith(completedTask =>
             {
                 Busy = false;
-                if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

@@ -125,10 +125,10 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
             Task.Factory.StartNew(() =>
             {
                 ObterPorId(id);
-            }).ContinueWith(continuationAction =>
+            }).ContinueWith(completedTask =>
             {
                 Busy = false;
-                if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

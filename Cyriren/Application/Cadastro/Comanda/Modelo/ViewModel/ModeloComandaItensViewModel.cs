@@ -100,10 +100,10 @@ namespace Cyriren.Application.Cadastro.Comanda.Modelo.ViewModel
             Busy = true;
             // Busy is lowered on the UI thread, after PesquisarItens has run and assigned Itens, or
             // the search's failure is shown.
-            Task.Factory.StartNew(PesquisarItens).ContinueWith(continuationAction =>
+            Task.Factory.StartNew(PesquisarItens).ContinueWith(completedTask =>
             {
                 Busy = false;
-                if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

@@ -153,10 +153,10 @@ namespace Cyriren.Application.Cadastro.Impressora.Configuracao.ViewModel
             Busy = true;
             // Busy is cleared when the load task ends, whether the load succeeded or threw; a
             // failure is shown on the UI thread.
-            Task.Factory.StartNew(ObterImpressora).ContinueWith(continuationAction =>
+            Task.Factory.StartNew(ObterImpressora).ContinueWith(completedTask =>
             {
                 Busy = false;
-                if (continuationAction.Exception != null) Dialog.Exception(continuationAction.Exception);
+                if (completedTask.Exception != null) Dialog.Exception(completedTask.Exception);
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

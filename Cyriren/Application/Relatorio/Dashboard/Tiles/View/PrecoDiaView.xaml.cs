@@ -93,10 +93,10 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
             Busy = true;
             System.Threading.Tasks.Task.Factory
                 .StartNew(PesquisarItens)
-                .ContinueWith((continuationAction) =>
+                .ContinueWith((completedTask) =>
                 {
                     Busy = false;
-                    if (continuationAction.Exception != null) Cyriren.Wpf.Dialogs.Dialog.Exception(continuationAction.Exception);
+                    if (completedTask.Exception != null) Cyriren.Wpf.Dialogs.Dialog.Exception(completedTask.Exception);
                 }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
 
@@ -104,8 +104,8 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
         {
             using (var container = DependencyInjection.AppContainerFactory.New())
             {
-                var context = ContainerHelper.Resolve<IRepositorioPreco>(container);
-                Item = context.ObterPrecoPadrao();
+                var repositorio = container.Resolve<IRepositorioPreco>();
+                Item = repositorio.ObterPrecoPadrao();
                 // Runs inside the using block right after Item is set, because the switch reads
                 // from Item. Item must not be null at this point.
                 VerificarDiaTipoPreco();

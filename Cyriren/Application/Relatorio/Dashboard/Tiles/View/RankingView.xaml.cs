@@ -58,10 +58,10 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
             // throws, so the indicator is lowered either way; a failure is shown.
             System.Threading.Tasks.Task.Factory
                 .StartNew(ObterRanking)
-                .ContinueWith((continuationAction) =>
+                .ContinueWith((completedTask) =>
                 {
                     Busy = false;
-                    if (continuationAction.Exception != null) Cyriren.Wpf.Dialogs.Dialog.Exception(continuationAction.Exception);
+                    if (completedTask.Exception != null) Cyriren.Wpf.Dialogs.Dialog.Exception(completedTask.Exception);
                 }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
 
@@ -69,8 +69,8 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
         {
             using (var container = DependencyInjection.AppContainerFactory.New())
             {
-                var context = ContainerHelper.Resolve<IRepositorioFaturamento>(container);
-                var itens = context.ObterRanking();
+                var repositorio = container.Resolve<IRepositorioFaturamento>();
+                var itens = repositorio.ObterRanking();
                 // Each model receives the full ranking list as well as its own entry. ToList
                 // builds the list before the container is disposed.
                 Itens = itens

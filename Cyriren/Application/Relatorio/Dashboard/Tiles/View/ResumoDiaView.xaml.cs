@@ -45,7 +45,7 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
         {
             // Created before InitializeComponent so XAML bindings to the command resolve. With no
             // canExecute delegate, the command is always enabled.
-            ImprimirRelatorioCommand = new RelayCommand(ImprimirRelatorio, false);
+            ImprimirRelatorioCommand = new RelayCommand(ImprimirRelatorio);
 
             InitializeComponent();
             DataContext = this;
@@ -113,10 +113,10 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
             Busy = true;
             System.Threading.Tasks.Task.Factory
                 .StartNew(PesquisarItens)
-                .ContinueWith((continuationAction) =>
+                .ContinueWith((completedTask) =>
                 {
                     Busy = false;
-                    if (continuationAction.Exception != null) Cyriren.Wpf.Dialogs.Dialog.Exception(continuationAction.Exception);
+                    if (completedTask.Exception != null) Cyriren.Wpf.Dialogs.Dialog.Exception(completedTask.Exception);
                 }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
 
@@ -132,8 +132,8 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
                     Fim = DataAtual
                 };
 
-                var itens = ContainerHelper
-                    .Resolve<IRepositorioListagemPesagens >(container)
+                var itens = container
+                    .Resolve<IRepositorioListagemPesagens>()
                     .ObterPesagens(query);
 
                 Calcular(itens);
@@ -154,11 +154,11 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
         {
             using (var container = DependencyInjection.AppContainerFactory.New())
             {
-                var impressaoRepositorio = ContainerHelper.Resolve<IRepositorioConfiguracaoImpressora>(container);
-                var comandaRepositorio = ContainerHelper.Resolve<IRepositorioConfiguracaoComanda>(container);
-                var repositorio = ContainerHelper.Resolve<IRepositorioListagemPesagens>(container);
-                var empresaRepositorio = ContainerHelper.Resolve<IRepositorioEmpresa>(container);
-                var printFactory = ContainerHelper.Resolve<IPrintServiceFactory>(container);
+                var impressaoRepositorio = container.Resolve<IRepositorioConfiguracaoImpressora>();
+                var comandaRepositorio = container.Resolve<IRepositorioConfiguracaoComanda>();
+                var repositorio = container.Resolve<IRepositorioListagemPesagens>();
+                var empresaRepositorio = container.Resolve<IRepositorioEmpresa>();
+                var printFactory = container.Resolve<IPrintServiceFactory>();
 
                 var query = new ListagemPesagensQueryCommand
                 {
@@ -171,22 +171,22 @@ namespace Cyriren.Application.Relatorio.Dashboard.Tiles.View
                 // print reflects the database at print time.
                 var itens = repositorio.ObterPesagens(query);
                 var configuracao = impressaoRepositorio.ObterConfiguracaoImpressora();
-                var comanda = comandaRepositorio.ObterConfiguracaoComanda();
+                var configuracaoComanda = comandaRepositorio.ObterConfiguracaoComanda();
                 var empresa = empresaRepositorio.ObterEmpresa();
                 var model = new RelatorioDiarioPrintModel(empresa, DataAtual, itens);
 
                 // Renders the RelatorioDiario resource template against the model, producing the
                 // text sent to the printer.
-                var template = StubbleHelper.Parse(Relatorios.RelatorioDiario, model);
+                var text = StubbleHelper.Parse(Relatorios.RelatorioDiario, model);
 
                 // The port and the line widths for each font size (small, medium, large) come from
                 // the printer configuration.
                 var options = new PrintOptions(configuracao.PortName, configuracao.QuantidadeCaracteresFontePequena, configuracao.QuantidadeCaracteresFonteMedia, configuracao.QuantidadeCaracteresFonteGrande);
 
                 // The barcode type is taken from the order-slip configuration.
-                var barCodeType = comanda.ModeloCodigo;
+                var barCodeType = configuracaoComanda.ModeloCodigo;
 
-                var printCollection = new PrintCollection(options, template, barCodeType);
+                var printCollection = new PrintCollection(options, text, barCodeType);
                 // The print service implementation is chosen by printer model and communication
                 // type.
                 var printService = printFactory.PrintService(configuracao.ModeloImpressora, configuracao.TipoComunicacaoImpressora);
