@@ -91,7 +91,7 @@ namespace Cyriren.Tests.Dominio
         {
             new object[] { (Func<byte[]>)(() => Faturamento.ToExcel()), "03/2024", 3, 50d },
             new object[] { (Func<byte[]>)(() => Fluxo(new FluxoPesagensPorHoraModel { Horario = 12 }).ToExcel()), "12:00", 6, 0.5d },
-            new object[] { (Func<byte[]>)(() => Fluxo(new FluxoPesagensPorDiaSemanaModel { DiaSemanario = DayOfWeek.Monday }).ToExcel()), "Segunda-feira", 7, 25d },
+            new object[] { (Func<byte[]>)(() => Fluxo(new FluxoPesagensPorDiaSemanaModel { DiaSemana = DayOfWeek.Monday }).ToExcel()), "Segunda-feira", 7, 25d },
             new object[] { (Func<byte[]>)(() => Pesagens().ToExcel()), "Refeição", 6, 20d },
             new object[] { (Func<byte[]>)(() => Vendas.ToExcel()), "Refeição", 4, 50d }
         };

@@ -102,8 +102,8 @@ namespace Cyriren.Tests.Persistencia
 
                 var porDia = repositorio.ObterFluxoPesagensPorDiaSemana(consulta);
                 Assert.Equal("Sunday 0 0; Monday 2 4; Tuesday 1 1; Wednesday 0 0; Thursday 0 0; Friday 0 0; Saturday 0 0",
-                    string.Join("; ", porDia.Select(m => $"{m.DiaSemanario} {m.QuantidadeDiasAvaliados} {m.QuantidadeComandasEmitidas}")));
-                Assert.Equal(60m, porDia.Single(m => m.DiaSemanario == DayOfWeek.Monday).FaturamentoTotal);
+                    string.Join("; ", porDia.Select(m => $"{m.DiaSemana} {m.QuantidadeDiasAvaliados} {m.QuantidadeComandasEmitidas}")));
+                Assert.Equal(60m, porDia.Single(m => m.DiaSemana == DayOfWeek.Monday).FaturamentoTotal);
             }
         }
 

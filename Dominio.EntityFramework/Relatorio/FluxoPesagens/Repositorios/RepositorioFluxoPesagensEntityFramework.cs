@@ -48,7 +48,7 @@ namespace Dominio.EntityFramework.Relatorio.FluxoPesagens.Repositorios
             var pesagemQuery = _appDbContext.Pesagens.Where(w => w.Data >= queryCommand.Inicio && w.Data <= queryCommand.Fim).ToList();
             var resultado = pesagemQuery.GroupBy(g => g.Data.DayOfWeek).Select(grouping => new FluxoPesagensPorDiaSemanaModel()
             {
-                DiaSemanario = grouping.Key,
+                DiaSemana = grouping.Key,
                 QuantidadeDiasAvaliados = grouping.GroupBy(g => g.Data.Date).Count(),
                 QuantidadeComandasEmitidas = grouping.Count(),
                 PesoTotalAferido = grouping.Sum(w => w.PesoAferido),
@@ -58,12 +58,12 @@ namespace Dominio.EntityFramework.Relatorio.FluxoPesagens.Repositorios
                 return resultado;
             foreach (var dayOfWeek in Enum.GetValues(typeof(DayOfWeek)))
             {
-                if (!resultado.Any(item => item.DiaSemanario == (DayOfWeek)dayOfWeek))
+                if (!resultado.Any(item => item.DiaSemana == (DayOfWeek)dayOfWeek))
                 {
-                    resultado.Add(new FluxoPesagensPorDiaSemanaModel() { DiaSemanario = (DayOfWeek)dayOfWeek });
+                    resultado.Add(new FluxoPesagensPorDiaSemanaModel() { DiaSemana = (DayOfWeek)dayOfWeek });
                 }
             }
-            return resultado.OrderBy(item => item.DiaSemanario).ToList();
+            return resultado.OrderBy(item => item.DiaSemana).ToList();
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Dominio.Cadastro.Endereco.Servicos
             
             var endObject = JObject.Parse(endDados);
 
-            var endereco = new EnderecoModel
+            return new EnderecoModel
             {
                 Cep = endObject["cep"]?.Value<string>() ?? string.Empty,
                 Endereco = endObject["logradouro"]?.Value<string>() ?? string.Empty,
@@ -29,8 +29,6 @@ namespace Dominio.Cadastro.Endereco.Servicos
                 Estado = endObject["uf"]?.Value<string>() ?? string.Empty,
                 Cidade = endObject["localidade"]?.Value<string>() ?? string.Empty
             };
-
-            return endereco;
         }
 
         private static string DownloadString(string url)

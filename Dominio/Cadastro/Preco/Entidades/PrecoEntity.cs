@@ -378,10 +378,7 @@ namespace Dominio.Cadastro.Preco.Entidades {
             if (!UtilizarCodigo)
                 return null;
             
-            var now = DateTime.Now.DayOfWeek;
-            var tipoPreco = this[now];
-
-            return Codigo(tipoPreco, aVontade);
+            return Codigo(this[DateTime.Now.DayOfWeek], aVontade);
         }
 
         private int? Codigo(TipoPreco tipoPreco, bool aVontade) {

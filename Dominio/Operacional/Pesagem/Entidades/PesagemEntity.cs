@@ -21,7 +21,7 @@ namespace Dominio.Operacional.Pesagem.Entidades
         #region Private Fields
 
         private int? _codigo;
-        private DateTime _dateTime;
+        private DateTime _data;
         private string _descricao;
         private Guid _id;
         private ModalidadePreco _modalidade;
@@ -54,10 +54,10 @@ namespace Dominio.Operacional.Pesagem.Entidades
 
         public DateTime Data
         {
-            get => _dateTime;
+            get => _data;
             set
             {
-                _dateTime = value;
+                _data = value;
                 OnPropertyChanged();
             }
         }

@@ -55,7 +55,7 @@ namespace Dominio.Relatorio.FluxoPesagens.Excel
         {
             var row = sheet.CreateRow(rowIndex);
             var cellIndex = -1;
-            row.CreateCell(++cellIndex).SetCellValue(model.DiaSemanario.DayName());
+            row.CreateCell(++cellIndex).SetCellValue(model.DiaSemana.DayName());
             row.CreateCell(++cellIndex).SetCellValue(model.QuantidadeDiasAvaliados);
             row.CreateCell(++cellIndex).SetCellValue(model.QuantidadeComandasEmitidas);
             row.CreateCell(++cellIndex).SetCellValue((double) model.PesoTotalAferido);

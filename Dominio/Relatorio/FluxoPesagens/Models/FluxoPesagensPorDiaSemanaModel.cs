@@ -6,7 +6,7 @@ namespace Dominio.Relatorio.FluxoPesagens.Models
 {
     public class FluxoPesagensPorDiaSemanaModel : FluxoPesagemBaseModel
     {
-        public DayOfWeek DiaSemanario { get; set; }
-        public override string Titulo => DiaSemanario.DayName();
+        public DayOfWeek DiaSemana { get; set; }
+        public override string Titulo => DiaSemana.DayName();
     }
 }

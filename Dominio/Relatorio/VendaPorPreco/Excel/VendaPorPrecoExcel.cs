@@ -11,7 +11,6 @@ namespace Dominio.Relatorio.VendaPorPreco.Excel
     {
         public static byte[] ToExcel(this List<VendaPorPrecoModel> models)
         {
-            byte[] xlsBytes;
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 XSSFWorkbook book = new XSSFWorkbook();
@@ -27,10 +26,8 @@ namespace Dominio.Relatorio.VendaPorPreco.Excel
 
                 book.Write(memoryStream);
                 book.Close();
-                xlsBytes = memoryStream.ToArray();
+                return memoryStream.ToArray();
             }
-
-            return xlsBytes;
         }
 
         private static void WriteHeader(ISheet sheet, int rowIndex)

@@ -1,6 +1,6 @@
 /*
  * Turns per-weekday weighing-flow rows into LiveCharts data: a step-line chart labelled with
- * DayName of DiaSemanario, and a pie with one slice per row. Rows are plotted in the order they
+ * DayName of DiaSemana, and a pie with one slice per row. Rows are plotted in the order they
  * arrive, so any sorting has to happen before these calls.
  */
 using Dominio.Relatorio.FluxoPesagens.Models;
@@ -27,7 +27,7 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.Builders
             // label i; an empty list gives an empty chart, and a null list throws in Select.
             return new ChartDataModel
             {
-                Labels = pesagens.Select(pesagem => pesagem.DiaSemanario.DayName()).ToList(),
+                Labels = pesagens.Select(pesagem => pesagem.DiaSemana.DayName()).ToList(),
                 SeriesCollection = new SeriesCollection { series }
             };
         }
@@ -39,7 +39,7 @@ namespace Cyriren.Application.Relatorio.FluxoPesagens.Builders
             var series = pesagens.Select(pesagem =>
                 new PieSeries
                 {
-                    Title = pesagem.DiaSemanario.DayName(),
+                    Title = pesagem.DiaSemana.DayName(),
                     Values = new ChartValues<decimal> { pesagem.FaturamentoTotal },
                     DataLabels = true
                 });

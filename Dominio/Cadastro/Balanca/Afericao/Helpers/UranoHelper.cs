@@ -30,7 +30,7 @@ namespace Dominio.Cadastro.Balanca.Afericao.Helpers
 
         private static decimal? Basic(string plainText)
         {
-            return !BasicRegex.Match(plainText).Success ? default(decimal?) : AfericaoHelper.ProcessarPlainText(plainText, 0, 1000);
+            return !BasicRegex.Match(plainText).Success ? null : AfericaoHelper.ProcessarPlainText(plainText, 0, 1000);
         }
 
         private static decimal PesoL(string plainText)
@@ -43,7 +43,7 @@ namespace Dominio.Cadastro.Balanca.Afericao.Helpers
 
             plainText = plainText.Substring(startIndex + 7, System.Math.Min(10, plainText.Length - startIndex - 7));
             plainText = string.Join(string.Empty, plainText.Where(w => w >= '0' && w <= '9' || w == '-'));
-            return !decimal.TryParse(plainText, out var peso) ? decimal.Zero : ((decimal)peso / 1000);
+            return !decimal.TryParse(plainText, out var peso) ? decimal.Zero : (peso / 1000);
         }
 
         private static decimal Peso(string plainText)

@@ -15,10 +15,10 @@ namespace Dominio.Cadastro.Balanca.Configuracao.Servicos
             _repositorioConfiguracaoBalanca = repositorioConfiguracaoBalanca;
         }
 
-        public void Salvar(ConfiguracaoBalancaEntity command)
+        public void Salvar(ConfiguracaoBalancaEntity entity)
         {
-            _validator.ValidateAndThrow(command);
-            _repositorioConfiguracaoBalanca.Salvar(command);
+            _validator.ValidateAndThrow(entity);
+            _repositorioConfiguracaoBalanca.Salvar(entity);
         }
     }
 }

@@ -176,25 +176,24 @@ namespace Dominio.Cadastro.Comanda.Comanda.Model
             if (produtosAdicionais == null || produtosAdicionais.Count == 0 || count == 0)
                 return retorno;
 
-            var produtosAdicionaisCajado = new List<ItemModel>();
+            var grupoAtual = new List<ItemModel>();
 
             foreach (var produtoAdicionalAtual in produtosAdicionais.OrderBy(o => o.Ordem))
             {
-                if (produtosAdicionaisCajado.Count == count)
+                if (grupoAtual.Count == count)
                 {
-                    retorno.Add(produtosAdicionaisCajado);
-                    produtosAdicionaisCajado = new List<ItemModel>();
+                    retorno.Add(grupoAtual);
+                    grupoAtual = new List<ItemModel>();
                 }
 
-                var item = new ItemModel(produtoAdicionalAtual);
-                produtosAdicionaisCajado.Add(item);
+                grupoAtual.Add(new ItemModel(produtoAdicionalAtual));
             }
 
-            if (produtosAdicionaisCajado.Count == 0) return retorno;
+            if (grupoAtual.Count == 0) return retorno;
 
-            retorno.Add(produtosAdicionaisCajado);
-            while (produtosAdicionaisCajado.Count < count)
-                produtosAdicionaisCajado.Add(Empty);
+            retorno.Add(grupoAtual);
+            while (grupoAtual.Count < count)
+                grupoAtual.Add(Empty);
             return retorno;
         }
     }

@@ -20,7 +20,7 @@ namespace Dominio.Cadastro.Impressora.Configuracao.Mock
                 
             }
 
-            public void Cut(string portName, CutType cut = default(CutType))
+            public void Cut(string portName, CutType cut = CutType.FullPaperCut)
             {
             }
         }
